@@ -1,0 +1,198 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using VectirInterface;
+using irSWinControl;
+using System.Windows.Forms;
+using HWND = System.IntPtr;
+
+public class irSWinCntrl : IVectir
+{
+	public ShutdownDialog ShutdownDlg;
+	public byte ShutdownCntr;
+	public byte SuspendCntr;
+	public byte LogOffCntr;
+	private bool Suspended;
+
+	public irSWinCntrl()
+	{
+		ShutdownDlg = null;
+		ShutdownCntr = 0;
+		SuspendCntr = 0;
+		LogOffCntr = 0;
+		Suspended = false; ;
+	}
+	public virtual int RunExtPluginCmnd(uint Command, string CmndStr)
+    {
+		return 0;
+    }
+
+    public virtual int PluginType
+	{
+		 get { return 1; }
+	 }
+
+	public virtual uint PluginID
+	{
+		 get { return 1001u; }
+	 }
+
+	public virtual System.Drawing.Image Icon
+	{
+		get
+		{
+			ImageList imageListSvr1 = new ImageList();
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(irSWinCntrlDialog));
+			imageListSvr1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
+			return imageListSvr1.Images[0];
+		}
+	}
+
+	public virtual int InputDataType
+	{
+		 get { return 0; }
+	 }
+
+	public virtual string EventStr
+	{
+		 get { return "Empty"; }
+	 }
+
+	public virtual byte[] InputData
+	{
+	 get { return null;}
+	 }
+	 
+	public virtual int InputDataSize
+	{
+		 get { return 0;}
+	 }
+
+	/******************************************************************/
+ 	public virtual int SendData(byte[] DataBuffer, int DataSize)
+	{
+		return 0;
+	}
+
+ 	public virtual int SendDataString(string DataString)
+	{
+		return 0;
+	}
+
+	public virtual int InitPlugin()
+	{
+		return 0;
+	}
+
+	public virtual int ClosePlugin()
+	{
+		return 0;
+	}
+
+	public virtual int EnablePlugin()
+	{
+		return 0;
+	}
+
+	public virtual int DisablePlugin()
+	{
+		return 0;
+	}
+
+	public void InitShutdownDialog(string Mssg1, string Mssg2)
+	{
+		HWND hwndirShuttle;
+		int Xpos;
+		int Ypos;
+		Screen Monitor;
+		int TextRColor;
+		int TextGColor;
+		int TextBColor;
+		int BackRColor;
+		int BackGColor;
+		int BackBColor;
+		int FontSize;
+		string FontName;
+		int TextPosition;
+		System.Drawing.Point DlgLocation = new System.Drawing.Point(0, 0);
+
+		// A null class name matches any top-level window whose title is ConstLib.VectirWindowText;
+		// if there is none, the handle is zero.
+		hwndirShuttle = Win32Impl.FindWindowA(null, ConstLib.VectirWindowText);
+		ShutdownCntr = 2;
+		SuspendCntr = 2;
+		LogOffCntr = 2;
+		// All three counters are 2 while the dialog is up, matching the count passed to it.
+		ShutdownDlg = new ShutdownDialog(2, Mssg1, Mssg2);
+		// Message 1024 is WM_USER, and the wParam picks the host setting returned, here the red,
+		// green and blue of the display text.
+		TextRColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 113u, 0);
+		TextGColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 114u, 0);
+		TextBColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 115u, 0);
+		ShutdownDlg.SetOSDTextColor(TextRColor, TextGColor, TextBColor);
+		BackRColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 116u, 0);
+		BackGColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 117u, 0);
+		BackBColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 118u, 0);
+		ShutdownDlg.SetOSDBackColor(BackRColor, BackGColor, BackBColor);
+		// The result is read as the address of an ANSI font name, so it must fit in the 32 bits
+		// SendMessageA keeps.
+		FontName = Marshal.PtrToStringAnsi((IntPtr)Win32Impl.SendMessageA(hwndirShuttle, 1024u, 121u, 0));
+		FontSize = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 119u, 0);
+		// The Font constructor takes this size in points.
+		ShutdownDlg.lblShutdownTxt.Font = new Font(FontName, (System.Single)FontSize, FontStyle.Regular);
+
+		// A reply of 1 selects the second screen, but only when more than one screen exists.
+		if (Win32Impl.SendMessageA(hwndirShuttle, 1024u, 120u, 0) == 1 && Screen.AllScreens.Length > 1)
+		{
+			Monitor = Screen.AllScreens[1];
+		}
+		else
+		{
+			Monitor = Screen.AllScreens[0];
+		}
+
+		// Centres the dialog on the chosen screen. For a 1920x1080 screen at left 1920 and a
+		// dialog 448 wide: 960 - 224 + 1920 = 2656.
+		Xpos = (((int)Monitor.Bounds.Size.Width) / 2);
+		Xpos = ((((Int32)(ShutdownDlg.Width / -2)) + Xpos) + Monitor.Bounds.Left);
+		Ypos = (((int)Monitor.Bounds.Size.Height) / 2);
+		Ypos = ((((Int32)(ShutdownDlg.Height / -2)) + Ypos) + Monitor.Bounds.Top);
+		DlgLocation = new System.Drawing.Point(Xpos, Ypos);
+		ShutdownDlg.Location = DlgLocation;
+
+		// Blocks until the dialog closes. The designer sets StartPosition to Manual, so the
+		// Location above is used.
+		ShutdownDlg.ShowDialog();
+		// A timeout also ends in Cancel. Any other result leaves ShutdownDlg and the counters as
+		// they are.
+		if (ShutdownDlg.DialogResult == DialogResult.Cancel)
+		{
+			ShutdownDlg = null;
+			ShutdownCntr = 2;
+			SuspendCntr = 2;
+			LogOffCntr = 2;
+		}
+	}
+
+	public virtual int ShowPluginDialog()
+	{
+		byte SendCommand;
+		DialogResult dgResult;
+		irSWinCntrlDialog DialogBox = new irSWinCntrlDialog();
+
+		SendCommand = 0;
+		dgResult = DialogBox.ShowDialog();
+		if (dgResult == DialogResult.OK)
+        {
+			SendCommand = 109;
+		}
+		else if (dgResult == DialogResult.Cancel)
+        {
+			// Closing the window with its close box also returns Cancel. Any other result sends 0.
+			SendCommand = 111;
+		}
+		Win32Impl.SendMessageA(DialogBox.hwndirShuttle, 1024u, SendCommand, 0);
+		return SendCommand;
+	}
+
+}
