@@ -16,6 +16,14 @@ using VectirInterface;
 		    }
 
         //*************************************
+        // these commands are run by the host itself
+        //*************************************
+        public virtual int RunPluginCmnd(uint Command)
+        {
+            return 0;
+        }
+
+        //*************************************
         // this is the main function if the plug-in is a program
         //*************************************
         public virtual int RunExtPluginCmnd(uint Command, String CmndStr)

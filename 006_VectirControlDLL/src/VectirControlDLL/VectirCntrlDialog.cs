@@ -356,5 +356,36 @@ using VectirInterface;
         {
         }
 
+        private void btnCancel_Click(object sender, System.EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        private void btnShowBtnName_Click(object sender, System.EventArgs e)
+        {
+            NativeMethods.SendMessage(hwndVectir, NativeMethods.WM_USER, (IntPtr)'a', IntPtr.Zero);
+        }
+
+        private void btnEnbleDsbleVctr_Click(object sender, System.EventArgs e)
+        {
+            NativeMethods.SendMessage(hwndVectir, NativeMethods.WM_USER, (IntPtr)'b', IntPtr.Zero);
+        }
+
+        private void btnEnbleDsbleGrp_Click(object sender, System.EventArgs e)
+        {
+            NativeMethods.SendMessage(hwndVectir, NativeMethods.WM_USER, (IntPtr)'c', IntPtr.Zero);
+        }
+
+        private void btnEnableNxtGrp_Click(object sender, System.EventArgs e)
+        {
+            NativeMethods.SendMessage(hwndVectir, NativeMethods.WM_USER, (IntPtr)'d', IntPtr.Zero);
+        }
+
+        private void btnEnablePrevGrp_Click(object sender, System.EventArgs e)
+        {
+            NativeMethods.SendMessage(hwndVectir, NativeMethods.WM_USER, (IntPtr)'e', IntPtr.Zero);
+        }
+
     }
 }

@@ -1,0 +1,38 @@
+// Stand-in for the host program's interface library (VectirInterface.dll). The host itself is not
+// part of this project: this file holds only what the plug-ins use to meet it.
+using System;
+using System.Drawing;
+
+namespace VectirInterface
+{
+    /// <summary>
+    /// The members every plug-in class offers the host, which loads the class by this interface.
+    /// </summary>
+    public interface IVectir
+    {
+        int RunPluginCmnd(uint Command);
+        int RunExtPluginCmnd(uint Command, string CmndStr);
+        int PluginType { get; }
+        uint PluginID { get; }
+        Image Icon { get; }
+        int InputDataType { get; }
+        string EventStr { get; }
+        byte[] InputData { get; }
+        int InputDataSize { get; }
+        int ShowPluginDialog();
+        int SendData(byte[] DataBuffer, int DataSize);
+        int SendDataString(string DataString);
+        int InitPlugin();
+        int ClosePlugin();
+        int EnablePlugin();
+        int DisablePlugin();
+    }
+
+    public static class ConstLib
+    {
+        /// <summary>
+        /// The title of the host's main window; plug-ins find the window by it.
+        /// </summary>
+        public const string VectirWindowText = "Vectir";
+    }
+}
