@@ -1,0 +1,58 @@
+// Win32 declarations shared by the Mouse, Sound, Winamp and iTunes parts: this one file is linked
+// into each of them. The externs are private; callers use the wrappers in the forms they call.
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// The C struct behind a window handle (HWND); only ever used through a pointer.
+/// </summary>
+public struct HWND__
+{
+    public int unused;
+}
+
+internal static class Module1
+{
+    [DllImport("user32.dll", EntryPoint = "FindWindowA")]
+    private static extern IntPtr FindWindowNative(IntPtr lpClassName, IntPtr lpWindowName);
+
+    [DllImport("user32.dll", EntryPoint = "SendMessageA")]
+    private static extern IntPtr SendMessageNative(IntPtr hWnd, uint Msg, UIntPtr wParam, IntPtr lParam);
+
+    [DllImport("user32.dll", EntryPoint = "mouse_event")]
+    private static extern void MouseEventNative(uint dwFlags, uint dx, uint dy, uint dwData, UIntPtr dwExtraInfo);
+
+    public const uint MOUSEEVENTF_LEFTDOWN = 0x0002;
+    public const uint MOUSEEVENTF_LEFTUP = 0x0004;
+    public const uint MOUSEEVENTF_RIGHTDOWN = 0x0008;
+    public const uint MOUSEEVENTF_RIGHTUP = 0x0010;
+    public const uint MOUSEEVENTF_MIDDLEDOWN = 0x0020;
+    public const uint MOUSEEVENTF_MIDDLEUP = 0x0040;
+
+    // A class name of 0 is a null pointer: any class matches.
+    public static IntPtr FindWindowA(int lpClassName, IntPtr lpWindowName)
+    {
+        return FindWindowNative((IntPtr)lpClassName, lpWindowName);
+    }
+
+    public static unsafe HWND__* FindWindowA(int lpClassName, sbyte* lpWindowName)
+    {
+        return (HWND__*)FindWindowNative((IntPtr)lpClassName, (IntPtr)lpWindowName).ToPointer();
+    }
+
+    public static int SendMessageA(IntPtr hWnd, uint Msg, uint wParam, int lParam)
+    {
+        // SendMessage returns a pointer-sized value; unchecked keeps its low 32 bits.
+        return unchecked((int)SendMessageNative(hWnd, Msg, (UIntPtr)wParam, (IntPtr)lParam).ToInt64());
+    }
+
+    public static unsafe int SendMessageA(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+    {
+        return SendMessageA((IntPtr)hWnd, Msg, wParam, lParam);
+    }
+
+    public static void mouse_event(uint dwFlags, uint dx, uint dy, uint dwData, int dwExtraInfo)
+    {
+        MouseEventNative(dwFlags, dx, dy, dwData, (UIntPtr)(uint)dwExtraInfo);
+    }
+}
