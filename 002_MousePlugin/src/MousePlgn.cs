@@ -214,6 +214,39 @@ public partial class MousePlgn : IVectir
     }
 
     /// <summary>
+    /// Moves the pointer one step in PointerDir, kept on the screen. Once the release timer has
+    /// cleared Tmr1Enabled, the pointer timer is stopped, disposed and cleared instead.
+    /// </summary>
+    public void timer1_Tick(object sender, EventArgs e)
+    {
+        if (this.Tmr1Enabled == false)
+        {
+            this.PointerTmr.Stop();
+            this.PointerTmr.Enabled = false;
+            this.PointerTmr.Dispose();
+            this.PointerTmr = null;
+            return;
+        }
+        Point pos = Cursor.Position;
+        switch (this.PointerDir)
+        {
+            case 0x66: pos.Y -= this.PntrStepSize; break;
+            case 0x67: pos.Y += this.PntrStepSize; break;
+            case 0x68: pos.X -= this.PntrStepSize; break;
+            case 0x69: pos.X += this.PntrStepSize; break;
+        }
+        Rectangle screen = SystemInformation.VirtualScreen;
+        pos.X = Math.Max(screen.Left, Math.Min(screen.Right - 1, pos.X));
+        pos.Y = Math.Max(screen.Top, Math.Min(screen.Bottom - 1, pos.Y));
+        Cursor.Position = pos;
+
+        // The step grows by CursorAccel / 50 pixels for every PntrTmrReload ms held (at 100, two
+        // pixels a tick), up to 64; at 0 it keeps its starting 2 pixels.
+        this.PntrHeldTime += this.PntrTmrInterval;
+        this.PntrStepSize = (byte)Math.Min(2 + this.PntrHeldTime / this.PntrTmrReload * this.CursorAccel / 50, 64);
+    }
+
+    /// <summary>
     /// The release timer fires 400 ms after the last move command. Disposing it and setting it to
     /// null lets the next MovePointer call create a fresh one.
     /// </summary>
@@ -284,5 +317,31 @@ public partial class MousePlgn : IVectir
             this.ReleaseTmr.Interval = 400;
             this.ReleaseTmr.Start();
         }
+    }
+
+    /// <summary>
+    /// A click presses and releases the button at the pointer. The position goes in dx and dy
+    /// without MOUSEEVENTF_MOVE, so it does not move the pointer.
+    /// </summary>
+    public void LeftClick()
+    {
+        this.ButtonClick(Module1.MOUSEEVENTF_LEFTDOWN, Module1.MOUSEEVENTF_LEFTUP);
+    }
+
+    public void RightClick()
+    {
+        this.ButtonClick(Module1.MOUSEEVENTF_RIGHTDOWN, Module1.MOUSEEVENTF_RIGHTUP);
+    }
+
+    public void MiddleClick()
+    {
+        this.ButtonClick(Module1.MOUSEEVENTF_MIDDLEDOWN, Module1.MOUSEEVENTF_MIDDLEUP);
+    }
+
+    private void ButtonClick(uint Down, uint Up)
+    {
+        Point pos = Cursor.Position;
+        Module1.mouse_event(Down, (uint)pos.X, (uint)pos.Y, 0, 0);
+        Module1.mouse_event(Up, (uint)pos.X, (uint)pos.Y, 0, 0);
     }
 }

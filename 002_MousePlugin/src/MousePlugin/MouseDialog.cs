@@ -485,5 +485,62 @@ namespace MousePlugin
 			this.btnApply.Enabled = true;
 		}
 
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			this.DialogResult = DialogResult.Cancel;
+			this.Close();
+		}
+
+		// Each command button selects its command: the host gets its code and the dialog stays open.
+		private void btnMouseUp_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x66, 0);
+		}
+
+		private void bntMouseDown_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x67, 0);
+		}
+
+		private void btnMouseLeft_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x68, 0);
+		}
+
+		private void btnMouseRight_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x69, 0);
+		}
+
+		private void btnLeftClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6A, 0);
+		}
+
+		private void btnLeftDbleClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6B, 0);
+		}
+
+		private void btnRightClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6C, 0);
+		}
+
+		private void btnRightDbleClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6D, 0);
+		}
+
+		private void btnMiddleClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6E, 0);
+		}
+
+		private void btnMiddleDbleClick_Click(object sender, System.EventArgs e)
+		{
+			Module1.SendMessageA(this.hwndVectir, 1024u, 0x6F, 0);
+		}
+
 	}
 }
