@@ -55,4 +55,37 @@ internal static class Module1
     {
         MouseEventNative(dwFlags, dx, dy, dwData, (UIntPtr)(uint)dwExtraInfo);
     }
+
+    [DllImport("winmm.dll", EntryPoint = "waveOutGetVolume")]
+    private static extern uint WaveOutGetVolumeNative(IntPtr hwo, out uint pdwVolume);
+
+    [DllImport("winmm.dll", EntryPoint = "waveOutSetVolume")]
+    private static extern uint WaveOutSetVolumeNative(IntPtr hwo, uint dwVolume);
+
+    [DllImport("winmm.dll", EntryPoint = "auxGetVolume")]
+    private static extern uint AuxGetVolumeNative(uint uDeviceID, out uint pdwVolume);
+
+    [DllImport("winmm.dll", EntryPoint = "auxSetVolume")]
+    private static extern uint AuxSetVolumeNative(uint uDeviceID, uint dwVolume);
+
+    // Volumes are a left (low word) / right (high word) pair; a wave out handle of 0 is device 0.
+    public static uint waveOutGetVolume(int hwo, out uint pdwVolume)
+    {
+        return WaveOutGetVolumeNative((IntPtr)hwo, out pdwVolume);
+    }
+
+    public static uint waveOutSetVolume(int hwo, uint dwVolume)
+    {
+        return WaveOutSetVolumeNative((IntPtr)hwo, dwVolume);
+    }
+
+    public static uint auxGetVolume(uint uDeviceID, out uint pdwVolume)
+    {
+        return AuxGetVolumeNative(uDeviceID, out pdwVolume);
+    }
+
+    public static uint auxSetVolume(uint uDeviceID, uint dwVolume)
+    {
+        return AuxSetVolumeNative(uDeviceID, dwVolume);
+    }
 }

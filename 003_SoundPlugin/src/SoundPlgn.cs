@@ -22,6 +22,58 @@ public class SoundPlgn:IVectir
 	}
 
 	//Process command
+	public virtual int RunPluginCmnd(uint Command)
+	{
+		uint MasterVolume, WaveVolume;
+		Module1.auxGetVolume(0, out MasterVolume);
+		Module1.waveOutGetVolume(0, out WaveVolume);
+		switch(Command)
+		{
+			case 'a': //Master volume up
+				Module1.auxSetVolume(0, StepVolume(MasterVolume, 0x1000));
+				break;
+			case 'b': //Master volume down
+				Module1.auxSetVolume(0, StepVolume(MasterVolume, -0x1000));
+				break;
+			case 'c': //Master mute, or restore the level kept when muted
+				if(MasterVolume != 0)
+				{
+					OldMasterVolume = (int)MasterVolume;
+					Module1.auxSetVolume(0, 0);
+				}
+				else
+				{
+					Module1.auxSetVolume(0, (uint)OldMasterVolume);
+				}
+				break;
+			case 'd': //Wave volume up
+				Module1.waveOutSetVolume(0, StepVolume(WaveVolume, 0x1000));
+				break;
+			case 'e': //Wave volume down
+				Module1.waveOutSetVolume(0, StepVolume(WaveVolume, -0x1000));
+				break;
+			case 'f': //Wave mute, or restore the level kept when muted
+				if(WaveVolume != 0)
+				{
+					OldWaveVolume = WaveVolume;
+					Module1.waveOutSetVolume(0, 0);
+				}
+				else
+				{
+					Module1.waveOutSetVolume(0, OldWaveVolume);
+				}
+				break;
+		}
+		return 0x00;
+	}
+	//Move both channels (low word left, high word right) by Step, kept within 0..0xFFFF
+	private static uint StepVolume(uint Volume, int Step)
+	{
+		int Left = Math.Min(Math.Max((int)(Volume & 0xFFFF) + Step, 0), 0xFFFF);
+		int Right = Math.Min(Math.Max((int)(Volume >> 16) + Step, 0), 0xFFFF);
+		return (uint)Right << 16 | (uint)Left;
+	}
+	//Process command
 	public virtual int RunExtPluginCmnd(uint Command, string CmndStr)
 	{
 		// No command is acted on here, and every call returns 0.

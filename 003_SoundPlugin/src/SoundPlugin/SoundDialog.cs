@@ -345,5 +345,41 @@ namespace SoundPlugin
             this.DialogResult = DialogResult.OK; //Setup a return if ok is selected
             this.Close(); //Close coomand window
         }
+
+        private void btnCancel_Click(object sender, System.EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel; //Setup a return if cancel is selected
+            this.Close(); //Close command window
+        }
+
+        unsafe private void btnMasterVolumeUp_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'a', 0); //Select master volume up
+        }
+
+        unsafe private void btnMasterVolumeDown_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'b', 0); //Select master volume down
+        }
+
+        unsafe private void btnMasterMute_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'c', 0); //Select master mute
+        }
+
+        unsafe private void btnWaveVolumeUp_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'd', 0); //Select wave volume up
+        }
+
+        unsafe private void btnWaveVolumeDown_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'e', 0); //Select wave volume down
+        }
+
+        unsafe private void btnWaveMute_Click(object sender, System.EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, 'f', 0); //Select wave mute
+        }
     }
 }
