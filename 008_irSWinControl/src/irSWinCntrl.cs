@@ -22,6 +22,68 @@ public class irSWinCntrl : IVectir
 		LogOffCntr = 0;
 		Suspended = false; ;
 	}
+
+	public virtual int RunPluginCmnd(uint Command)
+	{
+		int ScreenSaverRunning = 0;
+
+		switch (Command)
+		{
+			case 'a':
+				if (CountDown(ref ShutdownCntr, "Send command {0} more times to shutdown PC...", "Send command 1 more time to shutdown PC..."))
+				{
+					Win32Impl.ExitWindowsEx(Win32Impl.EWX_SHUTDOWN, 0);
+				}
+				break;
+			case 'b':
+				if (CountDown(ref SuspendCntr, "Send command {0} more times to standby PC...", "Send command 1 more time to standby PC..."))
+				{
+					// After waking up, the next command starts a new confirmation.
+					Suspended = true;
+					Win32Impl.SetSuspendState(false, false, false);
+				}
+				break;
+			case 'c':
+				if (CountDown(ref LogOffCntr, "Send command {0} more times to log off...", "Send command 1 more time to log off..."))
+				{
+					Win32Impl.ExitWindowsEx(Win32Impl.EWX_LOGOFF, 0);
+				}
+				break;
+			case 'd':
+				Win32Impl.SystemParametersInfo(Win32Impl.SPI_GETSCREENSAVERRUNNING, 0, ref ScreenSaverRunning, 0);
+				if (ScreenSaverRunning != 0)
+				{
+					Win32Impl.mouse_event(Win32Impl.MOUSEEVENTF_MOVE, 0, 0, 0, 0);
+				}
+				else
+				{
+					Win32Impl.SendMessageA(Win32Impl.GetDesktopWindow(), Win32Impl.WM_SYSCOMMAND, Win32Impl.SC_SCREENSAVE, 0);
+				}
+				break;
+		}
+		return 0;
+	}
+
+	// The first command opens the OSD dialog, which blocks until it closes; the host sends the
+	// further ones from its modal loop. Each counts Cntr down; at 0 the dialog closes with OK
+	// and the caller runs the action.
+	private bool CountDown(ref byte Cntr, string Mssg1, string Mssg2)
+	{
+		if (ShutdownDlg == null || Suspended)
+		{
+			Suspended = false;
+			InitShutdownDialog(Mssg1, Mssg2);
+			return false;
+		}
+		Cntr--;
+		if (Cntr == 0)
+		{
+			ShutdownDlg.DialogResult = DialogResult.OK;
+			return true;
+		}
+		ShutdownDlg.SetShutdownCntr(Cntr);
+		return false;
+	}
 	public virtual int RunExtPluginCmnd(uint Command, string CmndStr)
     {
 		return 0;

@@ -51,5 +51,25 @@ namespace irSWinControl
 			DialogResult = DialogResult.OK;
 			Close();
 		}
+
+		private void btnShutdown_Click(object sender, EventArgs e)
+		{
+			Win32Impl.SendMessageA(hwndirShuttle, 1024u, 'a', 0);
+		}
+
+		private void btnSleepWake_Click(object sender, EventArgs e)
+		{
+			Win32Impl.SendMessageA(hwndirShuttle, 1024u, 'b', 0);
+		}
+
+		private void btnLogOff_Click(object sender, EventArgs e)
+		{
+			Win32Impl.SendMessageA(hwndirShuttle, 1024u, 'c', 0);
+		}
+
+		private void bntScreenSav_Click(object sender, EventArgs e)
+		{
+			Win32Impl.SendMessageA(hwndirShuttle, 1024u, 'd', 0);
+		}
 	}
 }

@@ -32,6 +32,24 @@ namespace irSWinControl
 			SetShutdownCntr(Cntr);
 		}
 
+		public void SetShutdownCntr(byte Cntr)
+		{
+			// CommandText holds {0} for the count; FinalCommandText is for the last one.
+			if (Cntr > 1)
+			{
+				lblShutdownTxt.Text = String.Format(CommandText, Cntr);
+			}
+			else
+			{
+				lblShutdownTxt.Text = FinalCommandText;
+			}
+		}
+
+		public void SetTimeoutText()
+		{
+			lblCloseTxt.Text = "Timeout in " + TimeoutCntr + "s";
+		}
+
 		public void SetOSDTextColor(int R, int G, int B)
 		{
 			Color newcolor;
