@@ -149,15 +149,12 @@ namespace Tests
                 Assert.Equal(exits + 1, GetExitWindowsCount());
                 Assert.Equal(0u, GetLastExitWindowsFlags());
 
-                // After a standby the next command starts a new confirmation.
-                plugin = new irSWinCntrl();
+                // After an action the next command starts a new confirmation.
                 int suspends = GetSuspendStateCount();
-                Press(plugin, 'b', 2, new List<string>());
-                Assert.Equal(suspends + 1, GetSuspendStateCount());
                 List<string> texts = new List<string>();
                 Press(plugin, 'b', 2, texts);
                 Assert.Equal("Send command 2 more times to standby PC...", texts[0]);
-                Assert.Equal(suspends + 2, GetSuspendStateCount());
+                Assert.Equal(suspends + 1, GetSuspendStateCount());
             }
         }
     }

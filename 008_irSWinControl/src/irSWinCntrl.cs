@@ -38,8 +38,6 @@ public class irSWinCntrl : IVectir
 			case 'b':
 				if (CountDown(ref SuspendCntr, "Send command {0} more times to standby PC...", "Send command 1 more time to standby PC..."))
 				{
-					// After waking up, the next command starts a new confirmation.
-					Suspended = true;
 					Win32Impl.SetSuspendState(false, false, false);
 				}
 				break;
@@ -78,12 +76,16 @@ public class irSWinCntrl : IVectir
 		Cntr--;
 		if (Cntr == 0)
 		{
+			// The next command starts a new confirmation: after waking from a standby, or if a
+			// shutdown or log off left the session running.
+			Suspended = true;
 			ShutdownDlg.DialogResult = DialogResult.OK;
 			return true;
 		}
 		ShutdownDlg.SetShutdownCntr(Cntr);
 		return false;
 	}
+
 	public virtual int RunExtPluginCmnd(uint Command, string CmndStr)
     {
 		return 0;

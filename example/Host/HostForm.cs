@@ -325,21 +325,23 @@ namespace Host
             if (RepeatTmr != null)
                 RepeatTmr.Dispose();
             RepeatLeft = (int)numRepeat.Value;
-            RunSelectedCommand();
             if (--RepeatLeft > 0)
             {
                 // A remote button pressed again or held: further runs come from the message loop,
-                // so they also reach a plug-in that is showing a modal dialog.
+                // so they also reach a plug-in that is showing a modal dialog (the timer starts
+                // before the first run, which may not return until that dialog closes).
                 RepeatTmr = new Timer();
                 RepeatTmr.Interval = (int)numInterval.Value;
                 RepeatTmr.Tick += new EventHandler(RepeatTmr_Tick);
                 RepeatTmr.Start();
             }
+            RunSelectedCommand();
         }
 
         private void RepeatTmr_Tick(object sender, EventArgs e)
         {
-            RunSelectedCommand();
+            if (RepeatLeft > 0)
+                RunSelectedCommand();
             if (--RepeatLeft <= 0)
             {
                 RepeatTmr.Stop();
