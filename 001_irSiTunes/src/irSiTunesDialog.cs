@@ -221,7 +221,7 @@ namespace irSiTunes
             this.btnToggleShuffle.Size = new System.Drawing.Size(100, 25);
             this.btnToggleShuffle.TabIndex = 8;
             this.btnToggleShuffle.Text = "Toggle Shuffle";
-            this.btnToggleShuffle.Click += new System.EventHandler(this.btnShufflePlaylist_Click_1);
+            this.btnToggleShuffle.Click += new System.EventHandler(this.btnShufflePlaylist_Click);
             // 
             // btnToggleVisuals
             // 
@@ -465,7 +465,7 @@ namespace irSiTunes
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 2;
             this.btnCancel.Text = "Cancel";
-            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnItunesClose_Click);
             // 
             // btnOk
             // 
@@ -651,13 +651,102 @@ namespace irSiTunes
 
         }
 
-        private void btnShufflePlaylist_Click(
+        private unsafe void btnShufflePlaylist_Click(
         object sender, 
         EventArgs e
         )
         {
-
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'f', 0);
         }
+
+        #region Command Buttons
+
+        // Each command button selects its command: its code goes to the host window.
+
+        private unsafe void btnPlayPause_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'a', 0);
+        }
+
+        private unsafe void btnStop_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'b', 0);
+        }
+
+        private unsafe void btnNextTrack_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'c', 0);
+        }
+
+        private unsafe void btnBackTrack_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'d', 0);
+        }
+
+        private unsafe void btnToggleRepeat_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'e', 0);
+        }
+
+        private unsafe void bntVolumeUp_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'g', 0);
+        }
+
+        private unsafe void btnVolumeDown_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'h', 0);
+        }
+
+        private unsafe void btnPresetVolume1_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'i', 0);
+        }
+
+        private unsafe void btnITunesPresetVolume2_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'j', 0);
+        }
+
+        private unsafe void btnMute_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'k', 0);
+        }
+
+        private unsafe void btnToggleVisuals_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'l', 0);
+        }
+
+        private unsafe void btnWinMinMax_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'m', 0);
+        }
+
+        private unsafe void btnCloseITunes_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'n', 0);
+        }
+
+        private unsafe void btnPrevPlaylist_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'o', 0);
+        }
+
+        private unsafe void btnNextPlaylist_Click(object sender, EventArgs e)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)'p', 0);
+        }
+
+        /// <summary>
+        /// Selects a playlist command: wParam the code, lParam the playlist number.
+        /// </summary>
+        private unsafe void SelectPlaylist(int code, int n)
+        {
+            Module1.SendMessageA(hwndVectir, 1024, (uint)code, n);
+        }
+
+        #endregion
 
         #region Prev Button Click
 
