@@ -20,7 +20,7 @@ namespace iTunesLib
     internal static class Player
     {
         internal static bool Running, Playing, Mute, Visuals, Minimized;
-        internal static int Volume = 100, Track;
+        internal static int Volume = 50, Track;
         internal static string Playlist;
         internal static List<string> Tracks = new List<string>();
         internal static Dictionary<string, bool> Shuffle = new Dictionary<string, bool>();
