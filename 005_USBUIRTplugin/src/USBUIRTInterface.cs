@@ -286,14 +286,20 @@ namespace USBUIRTplugin
 
 		void TxBlinkUpdate(Boolean NewState)
 		{
-			TxBlink = NewState;
-			BlinkUpdate("TxBlink", NewState);
+			if (TxBlink != NewState)
+			{
+				TxBlink = NewState;
+				BlinkUpdate("TxBlink", NewState);
+			}
 		}
 
 		void RxBlinkUpdate(Boolean NewState)
 		{
-			RxBlink = NewState;
-			BlinkUpdate("RxBlink", NewState);
+			if (RxBlink != NewState)
+			{
+				RxBlink = NewState;
+				BlinkUpdate("RxBlink", NewState);
+			}
 		}
 
 		void BlinkUpdate(string Name, Boolean NewState)
