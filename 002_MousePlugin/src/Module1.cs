@@ -55,4 +55,32 @@ internal static class Module1
     {
         MouseEventNative(dwFlags, dx, dy, dwData, (UIntPtr)(uint)dwExtraInfo);
     }
+
+    // Winamp: its window found by class, minimised and restored.
+    [DllImport("user32.dll", EntryPoint = "FindWindowA")]
+    private static extern IntPtr FindWindowByClassNative(string lpClassName, IntPtr lpWindowName);
+
+    [DllImport("user32.dll", EntryPoint = "ShowWindow")]
+    private static extern bool ShowWindowNative(IntPtr hWnd, int nCmdShow);
+
+    [DllImport("user32.dll", EntryPoint = "IsIconic")]
+    private static extern bool IsIconicNative(IntPtr hWnd);
+
+    public const int SW_MINIMIZE = 6;
+    public const int SW_RESTORE = 9;
+
+    public static unsafe HWND__* FindWindowA(string lpClassName, int lpWindowName)
+    {
+        return (HWND__*)FindWindowByClassNative(lpClassName, (IntPtr)lpWindowName).ToPointer();
+    }
+
+    public static unsafe bool ShowWindow(HWND__* hWnd, int nCmdShow)
+    {
+        return ShowWindowNative((IntPtr)hWnd, nCmdShow);
+    }
+
+    public static unsafe bool IsIconic(HWND__* hWnd)
+    {
+        return IsIconicNative((IntPtr)hWnd);
+    }
 }

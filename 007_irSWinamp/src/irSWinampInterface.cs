@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using VectirInterface;
 using Microsoft.Win32;
 
@@ -6,6 +7,109 @@ public class irSWinampInterface : IVectir
 {
     string InstallDir;
     System.Drawing.Point DialogLocation;
+    int CurrentPlaylist = 0;
+    int MutedVolume = 0;
+    const uint WM_COMMAND = 0x0111;
+    const uint WM_USER = 0x0400;
+    // Winamp's documented WM_COMMAND ids and WM_USER IPC ids (lParam).
+    const uint WINAMP_FILE_QUIT = 40001, WINAMP_PREV = 40044, WINAMP_PLAY = 40045, WINAMP_PAUSE = 40046,
+        WINAMP_STOP = 40047, WINAMP_NEXT = 40048, WINAMP_VOLUMEUP = 40058, WINAMP_VOLUMEDOWN = 40059,
+        WINAMP_VISPLUGIN = 40192, ID_VIS_FS = 40389;
+    const int IPC_ISPLAYING = 104, IPC_SETPLAYLISTPOS = 121, IPC_SETVOLUME = 122, IPC_GETLISTLENGTH = 124,
+        IPC_GETLISTPOS = 125, IPC_GET_SHUFFLE = 250, IPC_GET_REPEAT = 251, IPC_SET_SHUFFLE = 252, IPC_SET_REPEAT = 253;
+
+	//Runs a command on the running Winamp, found by its window class; without one, only r/s (which start it) act.
+	public unsafe virtual int RunPluginCmnd(uint Command)
+	{
+		if(Command == 'r' || Command == 's')
+		{
+			string[] Playlists = GetPlaylists();
+			if(Playlists.Length > 0)
+				PlayPlaylist(Playlists, (CurrentPlaylist + (Command == 'r' ? 1 : -1) + Playlists.Length) % Playlists.Length);
+			return 0;
+		}
+		HWND__* hwndWinamp = Module1.FindWindowA("Winamp v1.x", 0);
+		if(hwndWinamp == null)
+			return 0;
+		switch(Command)
+		{
+			case 'a':
+				// IPC_ISPLAYING answers 1 playing, 3 paused, 0 stopped; pause toggles the first two.
+				if(Module1.SendMessageA(hwndWinamp, WM_USER, 0, IPC_ISPLAYING) == 0)
+					Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_PLAY, 0);
+				else
+					Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_PAUSE, 0);
+				break;
+			case 'b': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_STOP, 0); break;
+			case 'c': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_NEXT, 0); break;
+			case 'd': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_PREV, 0); break;
+			case 'e': JumpTracks(hwndWinamp, 10); break;
+			case 'f': JumpTracks(hwndWinamp, -10); break;
+			case 'g': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_VOLUMEUP, 0); break;
+			case 'h': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_VOLUMEDOWN, 0); break;
+			case 'i': Module1.SendMessageA(hwndWinamp, WM_USER, (uint)GetPresetVolume(1), IPC_SETVOLUME); break;
+			case 'j': Module1.SendMessageA(hwndWinamp, WM_USER, (uint)GetPresetVolume(2), IPC_SETVOLUME); break;
+			case 'k':
+				Module1.SendMessageA(hwndWinamp, WM_USER, Module1.SendMessageA(hwndWinamp, WM_USER, 0, IPC_GET_REPEAT) == 0 ? 1u : 0u, IPC_SET_REPEAT);
+				break;
+			case 'l':
+				Module1.SendMessageA(hwndWinamp, WM_USER, Module1.SendMessageA(hwndWinamp, WM_USER, 0, IPC_GET_SHUFFLE) == 0 ? 1u : 0u, IPC_SET_SHUFFLE);
+				break;
+			case 'm':
+				// IPC_SETVOLUME with -666 answers the volume; mute keeps it to restore on the next press.
+				int Volume = Module1.SendMessageA(hwndWinamp, WM_USER, unchecked((uint)-666), IPC_SETVOLUME);
+				if(Volume > 0)
+					MutedVolume = Volume;
+				Module1.SendMessageA(hwndWinamp, WM_USER, Volume > 0 ? 0u : (uint)MutedVolume, IPC_SETVOLUME);
+				break;
+			case 'n': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_VISPLUGIN, 0); break;
+			case 'o': Module1.ShowWindow(hwndWinamp, Module1.IsIconic(hwndWinamp) ? Module1.SW_RESTORE : Module1.SW_MINIMIZE); break;
+			case 'p': Module1.SendMessageA(hwndWinamp, WM_COMMAND, ID_VIS_FS, 0); break;
+			case 'q': Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_FILE_QUIT, 0); break;
+		}
+		return 0;
+	}
+
+	//Plays the n-th playlist (CmndStr, 1-based, 0 the tenth) of the playlist folder.
+	public virtual int RunExtPluginCmnd(uint Command, string CmndStr)
+	{
+		int Number;
+		string[] Playlists = GetPlaylists();
+		if(Command == 116 && int.TryParse(CmndStr, out Number) && Number >= 0 && Number <= 9)
+			PlayPlaylist(Playlists, Number == 0 ? 9 : Number - 1);
+		return 0;
+	}
+
+	//Moves the playlist position by Tracks, kept inside the list, and plays from there.
+	unsafe void JumpTracks(HWND__* hwndWinamp, int Tracks)
+	{
+		int Position = Module1.SendMessageA(hwndWinamp, WM_USER, 0, IPC_GETLISTPOS) + Tracks;
+		int Length = Module1.SendMessageA(hwndWinamp, WM_USER, 0, IPC_GETLISTLENGTH);
+		Module1.SendMessageA(hwndWinamp, WM_USER, (uint)Math.Max(0, Math.Min(Position, Length - 1)), IPC_SETPLAYLISTPOS);
+		Module1.SendMessageA(hwndWinamp, WM_COMMAND, WINAMP_PLAY, 0);
+	}
+
+	//The .m3u and .pls files of the saved playlist folder, by name.
+	string[] GetPlaylists()
+	{
+		RegistryKey RegKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
+		string Folder = (string)RegKey.GetValue("PlaylistFolder");
+		RegKey.Close();
+		if(Folder == null || !Directory.Exists(Folder))
+			return new string[0];
+		string[] Playlists = Array.FindAll(Directory.GetFiles(Folder), f => f.EndsWith(".m3u", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".pls", StringComparison.OrdinalIgnoreCase));
+		Array.Sort(Playlists, StringComparer.OrdinalIgnoreCase);
+		return Playlists;
+	}
+
+	//Starts Winamp with the playlist; a Winamp already running takes it over.
+	void PlayPlaylist(string[] Playlists, int Index)
+	{
+		if(Index >= Playlists.Length || !IsWinampInstalled())
+			return;
+		CurrentPlaylist = Index;
+		System.Diagnostics.Process.Start(Path.Combine(InstallDir, "winamp.exe"), "\"" + Playlists[Index] + "\"");
+	}
 	public virtual int PluginType
 	{
 		get {return 1;}
@@ -60,6 +164,12 @@ public class irSWinampInterface : IVectir
 
 	public virtual int InitPlugin()
 	{
+		RegistryKey RegKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
+		if(RegKey.GetValue("PresetVolume1") == null)
+			RegKey.SetValue("PresetVolume1", 50);
+		if(RegKey.GetValue("PresetVolume2") == null)
+			RegKey.SetValue("PresetVolume2", 100);
+		RegKey.Close();
 		return 0;
 	}
 
@@ -126,7 +236,13 @@ public class irSWinampInterface : IVectir
 
 	//When the plugin is displayed it will load the window itself and send back a message of its result to see what 
 	//the user selected.
-	public void ShowPlugin()
+	public virtual int ShowPluginDialog()
+	{
+		ShowPlugin();
+		return 0;
+	}
+
+	public unsafe void ShowPlugin()
 	{
 		irSWinamp.irSWinampDialog Dialog = null;
 		byte result = 0;

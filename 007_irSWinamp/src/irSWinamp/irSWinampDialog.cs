@@ -57,6 +57,23 @@ namespace irSWinamp
         private System.Windows.Forms.Button btnWinampStop;
 		private System.ComponentModel.IContainer components;
 
+		unsafe public irSWinampDialog()
+		{
+			InitializeComponent();
+			//Setup Vectir window handle
+			hwndVectir = Module1.FindWindowA(0,(sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText).ToPointer());
+			if(hwndVectir==null)
+			{
+				MessageBox.Show(VectirInterface.ConstLib.VectirWindowText);
+			}
+			//Setup About Window Version
+			lblVersion.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+			//Show the saved playlist folder
+			Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
+			lblPlaylistPath.Text = "Path: " + RegKey.GetValue("PlaylistFolder", "");
+			RegKey.Close();
+		}
+
 		/// <summary>
 		/// Disposing components also releases imageListIcon, which was created in that container;
 		/// base.Dispose runs last so the form's own handles are released after it.
@@ -332,7 +349,7 @@ namespace irSWinamp
             this.btnWinampNext.Size = new System.Drawing.Size(100, 25);
             this.btnWinampNext.TabIndex = 5;
             this.btnWinampNext.Text = "Next Track";
-            this.btnWinampNext.Click += new System.EventHandler(this.btnWinampNext_Click_1);
+            this.btnWinampNext.Click += new System.EventHandler(this.btnWinampNext_Click);
             // 
             // tabPlaylists
             // 
@@ -486,7 +503,7 @@ namespace irSWinamp
             this.btnFinish.Size = new System.Drawing.Size(75, 23);
             this.btnFinish.TabIndex = 2;
             this.btnFinish.Text = "Cancel";
-            this.btnFinish.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnFinish.Click += new System.EventHandler(this.BtnClose_Click);
             // 
             // btnBack
             // 
@@ -539,6 +556,7 @@ namespace irSWinamp
 
 		private void btnWinampNext_Click(object sender, System.EventArgs e)
 		{
+			SelectCommand('c');
         }
         private void btnWinampMinimize_Click(object sender, System.EventArgs e)
         {
@@ -548,7 +566,7 @@ namespace irSWinamp
         }
 		/// <summary>
 		/// The "OK" button (btnBack) is wired here, while the "Cancel" button (btnFinish) is wired
-		/// to btnCancel_Click.
+		/// to BtnClose_Click.
 		/// </summary>
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
@@ -634,6 +652,103 @@ namespace irSWinamp
 		private void btnPlaylist_Click_1(object sender, System.EventArgs e)
 		{
 			SelectPlaylist(116, 1);
+		}
+
+		//Selects a command for the host: wParam the command's code, lParam the playlist number.
+		private unsafe void SelectPlaylist(uint Code, int Number)
+		{
+			Module1.SendMessageA(hwndVectir, 1024, Code, Number);
+		}
+
+		private void SelectCommand(char Code)
+		{
+			SelectPlaylist(Code, 0);
+		}
+
+		private void btnWinampPlay_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('a');
+		}
+		private void btnWinampStop_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('b');
+		}
+		private void btnWinampPrev_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('d');
+		}
+		private void btnFwd10_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('e');
+		}
+		private void btnBack10_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('f');
+		}
+		private void btnWinampVolUp_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('g');
+		}
+		private void btnWinampVolDwn_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('h');
+		}
+		private void btnPresetVol1_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('i');
+		}
+		private void btnPresetVol2_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('j');
+		}
+		private void btnToggleRepeat_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('k');
+		}
+		private void btnToggleShuffle_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('l');
+		}
+		private void btnMute_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('m');
+		}
+		private void btnVisualizations_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('n');
+		}
+		private void btnWindowMinMax_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('o');
+		}
+		private void btnFullScreen_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('p');
+		}
+		private void btnWinampClose_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('q');
+		}
+		private void btnNextPlaylist_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('r');
+		}
+		private void btnPrevPlaylist_Click(object sender, System.EventArgs e)
+		{
+			SelectCommand('s');
+		}
+
+		//The chosen folder is saved as PlaylistFolder and shown.
+		private void btnPlaylistFolder_Click(object sender, System.EventArgs e)
+		{
+			FolderBrowserDialog FolderDlg = new FolderBrowserDialog();
+			if(FolderDlg.ShowDialog() == DialogResult.OK)
+			{
+				Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
+				RegKey.SetValue("PlaylistFolder", FolderDlg.SelectedPath);
+				RegKey.Close();
+				lblPlaylistPath.Text = "Path: " + FolderDlg.SelectedPath;
+			}
 		}
 	}
 }
