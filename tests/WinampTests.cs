@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -20,7 +21,7 @@ namespace Tests
         private static extern IntPtr SendMessageA(IntPtr hWnd, uint Msg, UIntPtr wParam, IntPtr lParam);
 
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-        readonly string Folder = Path.Combine(Path.GetTempPath(), "winamp-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         readonly List<string> Lines = new List<string>();
         readonly irSWinampInterface Plugin = new irSWinampInterface();
         Process Player;
@@ -66,15 +67,14 @@ namespace Tests
             }
         }
 
+        // Starts the stand-in, with a playlist of the folder if given.
         void Start(string playlist)
         {
-            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "winamp.exe") + "\" " + playlist);
-            info.UseShellExecute = false;
-            info.RedirectStandardError = true;
-            Player = Process.Start(info);
-            Player.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (Lines) Lines.Add(e.Data); };
+            Player = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "winamp.exe") + "\" " + (playlist == null ? "" : "\"" + Path.Combine(Folder, playlist) + "\""))
+                { UseShellExecute = false, RedirectStandardError = true });
+            Player.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (Lines) Lines.Add(e.Data.Replace("winamp: ", "")); };
             Player.BeginErrorReadLine();
-            WaitFor(playlist == "" ? "winamp: started" : "winamp: playing");
+            WaitFor(playlist == null ? "started" : "playing");
         }
 
         // Waits for a line starting with text, then forgets the lines so far.
@@ -105,24 +105,17 @@ namespace Tests
             return Lines;
         }
 
-        static string Quoted(string file)
-        {
-            return "\"" + file + "\"";
-        }
-
         [Fact]
         public void SetupSelectsCommandsAndKeepsThePlaylistFolder()
         {
             using (RecordingHost host = new RecordingHost())
             {
-                string[] buttons = { "btnWinampPlay", "btnWinampStop", "btnWinampNext", "btnWinampPrev", "btnFwd10", "btnBack10",
-                    "btnWinampVolUp", "btnWinampVolDwn", "btnPresetVol1", "btnPresetVol2", "btnToggleRepeat", "btnToggleShuffle",
-                    "btnMute", "btnVisualizations", "btnWindowMinMax", "btnFullScreen", "btnWinampClose", "btnNextPlaylist",
-                    "btnPrevPlaylist", "btnPlaylist" };
                 string shown = null;
                 DialogDriver.Run(Plugin.ShowPluginDialog, form =>
                 {
-                    foreach (string name in buttons)
+                    foreach (Button button in DialogDriver.Find<TabPage>(form, "tabGeneral").Controls.OfType<Button>().OrderBy(b => b.TabIndex))
+                        DialogDriver.Click(form, button.Name);
+                    foreach (string name in new[] { "btnNextPlaylist", "btnPrevPlaylist", "btnPlaylist" })
                         DialogDriver.Click(form, name);
                     System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
                     timer.Tick += delegate
@@ -147,12 +140,7 @@ namespace Tests
                     shown = DialogDriver.Find<Label>(form, "lblPlaylistPath").Text;
                     DialogDriver.Click(form, "btnBack");
                 });
-                List<long> codes = new List<long>();
-                for (char c = 'a'; c <= 's'; c++)
-                    codes.Add(c);
-                codes.Add(116);
-                codes.Add(109);
-                Assert.Equal(codes, host.Codes);
+                Assert.Equal("abcdefghijklmnopqrs".Select(c => (long)c).Concat(new long[] { 116, 109 }), host.Codes);
                 Assert.Equal("Path: " + Folder, shown);
                 Assert.Equal(Folder, Settings("PlaylistFolder", null));
                 Assert.Equal(0, DialogDriver.Run(Plugin.ShowPluginDialog, form => DialogDriver.Click(form, "btnFinish")));
@@ -163,23 +151,19 @@ namespace Tests
         [Fact]
         public void PlayerCommandsActOnTheRunningWinamp()
         {
-            Start(Quoted(Path.Combine(Folder, "long.m3u")));
-            Assert.Equal(new[] {
-                "winamp: paused", "winamp: stopped", "winamp: playing long.m3u track 2/15 t2.mp3",
-                "winamp: playing long.m3u track 1/15 t1.mp3", "winamp: position 11", "winamp: playing long.m3u track 11/15 t11.mp3",
-                "winamp: position 1", "winamp: playing long.m3u track 1/15 t1.mp3", "winamp: volume 203", "winamp: volume 200",
-                "winamp: volume 127", "winamp: volume 255", "winamp: repeat on", "winamp: shuffle on", "winamp: volume 0",
-                "winamp: visuals on", "user32: window 'Winamp v1.x' minimised", "winamp: full screen on", "winamp: closed" },
-                Run("abcdefghijklmnop"));
+            Start("long.m3u");
+            Assert.Equal(new[] { "paused", "stopped", "playing long.m3u track 2/15 t2.mp3", "playing long.m3u track 1/15 t1.mp3",
+                "position 11", "playing long.m3u track 11/15 t11.mp3", "position 1", "playing long.m3u track 1/15 t1.mp3",
+                "volume 203", "volume 200", "volume 127", "volume 255", "repeat on", "shuffle on", "volume 0", "visuals on",
+                "user32: window 'Winamp v1.x' minimised", "full screen on", "closed" }, Run("abcdefghijklmnop"));
         }
 
         [Fact]
         public void PlayPauseFollowsThePlayingStateAndMuteRestoresTheVolume()
         {
-            Start(Quoted(Path.Combine(Folder, "b.m3u")));
-            Assert.Equal(new[] { "winamp: stopped", "winamp: playing b.m3u track 1/2 b1.mp3", "winamp: paused", "winamp: resumed",
-                "winamp: volume 0", "winamp: volume 200", "user32: window 'Winamp v1.x' minimised", "user32: window 'Winamp v1.x' shown",
-                "winamp: closed" }, Run("baaammoo"));
+            Start("b.m3u");
+            Assert.Equal(new[] { "stopped", "playing b.m3u track 1/2 b1.mp3", "paused", "resumed", "volume 0", "volume 200",
+                "user32: window 'Winamp v1.x' minimised", "user32: window 'Winamp v1.x' shown", "closed" }, Run("baaammoo"));
         }
 
         [Fact]
@@ -194,18 +178,18 @@ namespace Tests
             SendMessageA(hwnd, 0x0111, (UIntPtr)40001, IntPtr.Zero);
             for (int i = 0; i < 100 && FindWindowA("Winamp v1.x", null) != IntPtr.Zero; i++)
                 Thread.Sleep(100);
-            Start("");
+            Start(null);
             Plugin.RunPluginCmnd('r');
-            WaitFor("winamp: playing long.m3u");
+            WaitFor("playing long.m3u");
             Plugin.RunPluginCmnd('r');
-            WaitFor("winamp: playing A.pls");
+            WaitFor("playing A.pls");
             Plugin.RunPluginCmnd('s');
-            WaitFor("winamp: playing long.m3u");
+            WaitFor("playing long.m3u");
             Plugin.RunPluginCmnd('s');
-            WaitFor("winamp: playing b.m3u");
+            WaitFor("playing b.m3u");
             Plugin.RunExtPluginCmnd(116, "4");
             Plugin.RunExtPluginCmnd(116, "x");
-            Assert.Equal(new[] { "winamp: closed" }, Run(""));
+            Assert.Equal(new[] { "closed" }, Run(""));
         }
 
         [Fact]
