@@ -234,14 +234,14 @@ public class irSWinampInterface : IVectir
 		return ReturnBool;
 	}
 
-	//When the plugin is displayed it will load the window itself and send back a message of its result to see what 
-	//the user selected.
 	public virtual int ShowPluginDialog()
 	{
 		ShowPlugin();
 		return 0;
 	}
 
+	//When the plugin is displayed it will load the window itself and send back a message of its result to see what 
+	//the user selected.
 	public unsafe void ShowPlugin()
 	{
 		irSWinamp.irSWinampDialog Dialog = null;
