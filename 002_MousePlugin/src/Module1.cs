@@ -56,7 +56,6 @@ internal static class Module1
         MouseEventNative(dwFlags, dx, dy, dwData, (UIntPtr)(uint)dwExtraInfo);
     }
 
-<<<<<<< HEAD
     [DllImport("winmm.dll", EntryPoint = "waveOutGetVolume")]
     private static extern uint WaveOutGetVolumeNative(IntPtr hwo, out uint pdwVolume);
 
@@ -88,7 +87,8 @@ internal static class Module1
     public static uint auxSetVolume(uint uDeviceID, uint dwVolume)
     {
         return AuxSetVolumeNative(uDeviceID, dwVolume);
-=======
+    }
+
     // Winamp: its window found by class, minimised and restored.
     [DllImport("user32.dll", EntryPoint = "FindWindowA")]
     private static extern IntPtr FindWindowByClassNative(string lpClassName, IntPtr lpWindowName);
@@ -115,6 +115,5 @@ internal static class Module1
     public static unsafe bool IsIconic(HWND__* hWnd)
     {
         return IsIconicNative((IntPtr)hWnd);
->>>>>>> winamp
     }
 }
