@@ -240,7 +240,7 @@ static int process_alive(int pid)
     return kill(pid, 0) == 0;
 }
 
-/* Reads a window file; a file whose process has gone is removed. */
+/* Reads a window file; a file whose process has gone is removed, with its socket. */
 static int read_window_file(const char *path, int *pid, char *cls, char *name)
 {
     FILE *f = fopen(path, "r");
@@ -253,6 +253,9 @@ static int read_window_file(const char *path, int *pid, char *cls, char *name)
     cls[strcspn(cls, "\n")] = 0;
     name[strcspn(name, "\n")] = 0;
     if (!process_alive(*pid)) {
+        struct sockaddr_un addr;
+        socket_path(*pid, &addr);
+        unlink(addr.sun_path);
         unlink(path);
         return 0;
     }
