@@ -35,4 +35,35 @@ namespace VectirInterface
         /// </summary>
         public const string VectirWindowText = "Vectir";
     }
+
+    /// <summary>
+    /// The WMP plug-in's commands: its dialog's buttons take 'a' upward in this order (Close Player
+    /// selects WMPKill), then the playlist code; WMPGetPlaylists is only used inside the plug-in.
+    /// </summary>
+    public enum PluginJumpCommand
+    {
+        WMPPlayPause = 'a',
+        WMPStop,
+        WMPNext,
+        WMPPrevious,
+        WMPVolumeUp,
+        WMPVolumeDown,
+        WMPMute,
+        WMPKill,
+        WMPPlaylist,
+        WMPGetPlaylists
+    }
+
+    public enum JumpControlCommands
+    {
+        WMPKill = (int)PluginJumpCommand.WMPKill
+    }
+
+    public enum MessageTypes
+    {
+        /// <summary>
+        /// WM_USER: tells the host a setup dialog closed (wParam 109 Ok, 111 Cancel).
+        /// </summary>
+        LPVIDIALOGCLOSE = 0x0400
+    }
 }

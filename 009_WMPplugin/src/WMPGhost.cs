@@ -1,0 +1,85 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using VectirInterface;
+
+namespace WMPplugin
+{
+    /// <summary>
+    /// The invisible form WMPMain keeps on its own STA thread while the player is open; it passes
+    /// the commands to the player's window and starts the player on a playlist.
+    /// </summary>
+    public class WMPGhost : Form
+    {
+        private const uint WM_CLOSE = 0x0010;
+        private const uint WM_COMMAND = 0x0111;
+        /// <summary>
+        /// The WM_COMMAND ids the player documents, in PluginJumpCommand order from WMPPlayPause:
+        /// play/pause, stop, next, previous, volume up, volume down, mute.
+        /// </summary>
+        private static readonly int[] WMPCommandIds = { 18808, 18809, 18811, 18810, 18815, 18816, 18817 };
+
+        [DllImport("user32.dll", EntryPoint = "FindWindowA", CharSet = CharSet.Ansi)]
+        private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+        [DllImport("user32.dll", EntryPoint = "SendMessageA")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, UIntPtr wParam, IntPtr lParam);
+
+        public WMPGhost()
+        {
+            // Shown with ShowDialog, so it is kept out of sight instead of hidden.
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Location = new Point(-2000, -2000);
+            this.Size = new Size(1, 1);
+            this.Opacity = 0;
+        }
+
+        public void RunCommand(int Command)
+        {
+            IntPtr wmpHwnd = FindWindow("WMPlayerApp", "Windows Media Player");
+            int index = Command - (int)PluginJumpCommand.WMPPlayPause;
+            if (Command == (int)JumpControlCommands.WMPKill) {
+                SendMessage(wmpHwnd, WM_CLOSE, UIntPtr.Zero, IntPtr.Zero);
+            } else if (index >= 0 && index < WMPCommandIds.Length) {
+                SendMessage(wmpHwnd, WM_COMMAND, (UIntPtr)WMPCommandIds[index], IntPtr.Zero);
+            }
+        }
+
+        /// <summary>
+        /// The names of the .wpl files in the user's Music\Playlists folder, sorted; empty when the
+        /// folder is missing.
+        /// </summary>
+        public string[] GetPlaylists()
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyMusic), "Playlists");
+            if (!Directory.Exists(folder)) {
+                return new string[0];
+            }
+            string[] names = Directory.GetFiles(folder, "*.wpl");
+            for (int i = 0; i < names.Length; i++) {
+                names[i] = Path.GetFileNameWithoutExtension(names[i]);
+            }
+            Array.Sort(names);
+            return names;
+        }
+
+        /// <summary>
+        /// Plays the n-th playlist (n counted from 1 in CmndStr) by starting the player on it.
+        /// </summary>
+        public void RunExtendedCommand(uint Command, string CmndStr)
+        {
+            string[] playlists = GetPlaylists();
+            int n;
+            if ((Command == (uint)PluginJumpCommand.WMPPlaylist) && int.TryParse(CmndStr, out n) && (n >= 1) && (n <= playlists.Length)) {
+                string appPath = new WMPMain().GetApplicationPath();
+                if (appPath.Length > 0) {
+                    Process.Start(appPath + @"\wmplayer.exe", "/Playlist \"" + playlists[n - 1] + "\"");
+                }
+            }
+        }
+    }
+}
