@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -21,6 +22,7 @@ namespace WMPplugin
         /// play/pause, stop, next, previous, volume up, volume down, mute.
         /// </summary>
         private static readonly int[] WMPCommandIds = { 18808, 18809, 18811, 18810, 18815, 18816, 18817 };
+        private readonly List<Form> OtherForms = new List<Form>();
 
         [DllImport("user32.dll", EntryPoint = "FindWindowA", CharSet = CharSet.Ansi)]
         private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
@@ -36,6 +38,30 @@ namespace WMPplugin
             this.Location = new Point(-2000, -2000);
             this.Size = new Size(1, 1);
             this.Opacity = 0;
+            foreach (Form form in Application.OpenForms) {
+                if (form.Enabled) {
+                    OtherForms.Add(form);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mono's ShowDialog disables the forms of every thread (the host's, its setup dialog) and
+        /// leaves that in place when WMPMain aborts this thread; so the ghost enables again those
+        /// that were enabled when it was made, runs its thread's messages here, before the modal
+        /// loop would start, and goes away with the thread.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            foreach (Form form in OtherForms) {
+                form.Enabled = true;
+            }
+            try {
+                Application.Run();
+            } finally {
+                Dispose();
+            }
         }
 
         public void RunCommand(int Command)
