@@ -49,7 +49,8 @@ namespace WMPplugin
         /// Mono's ShowDialog disables the forms of every thread (the host's, its setup dialog) and
         /// leaves that in place when WMPMain aborts this thread; so the ghost enables again those
         /// that were enabled when it was made, runs its thread's messages here, before the modal
-        /// loop would start, and goes away with the thread.
+        /// loop would start, and goes away with the thread (as the main form of this loop, so the
+        /// quit message its end posts stays on this thread).
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -58,7 +59,7 @@ namespace WMPplugin
                 form.Enabled = true;
             }
             try {
-                Application.Run();
+                Application.Run(new ApplicationContext(this));
             } finally {
                 Dispose();
             }
