@@ -22,7 +22,7 @@ namespace WMPplugin
         /// play/pause, stop, next, previous, volume up, volume down, mute.
         /// </summary>
         private static readonly int[] WMPCommandIds = { 18808, 18809, 18811, 18810, 18815, 18816, 18817 };
-        private readonly List<Form> OtherForms = new List<Form>();
+        private List<Form> OtherForms = new List<Form>();
 
         [DllImport("user32.dll", EntryPoint = "FindWindowA", CharSet = CharSet.Ansi)]
         private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
@@ -47,21 +47,25 @@ namespace WMPplugin
 
         /// <summary>
         /// Mono's ShowDialog disables the forms of every thread (the host's, its setup dialog) and
-        /// leaves that in place when WMPMain aborts this thread; so the ghost enables again those
-        /// that were enabled when it was made, runs its thread's messages here, before the modal
-        /// loop would start, and goes away with the thread (as the main form of this loop, so the
-        /// quit message its end posts stays on this thread).
+        /// leaves that in place when WMPMain aborts this thread; so once shown, the ghost enables
+        /// again those that were enabled when it was made and runs its thread's messages here,
+        /// before the modal loop would start, until the abort. Run outside any window procedure
+        /// (where Mono would answer the abort by closing every form) and as the main form of this
+        /// loop (so the quit message its end posts stays on this thread).
         /// </summary>
-        protected override void OnLoad(EventArgs e)
+        protected override void SetVisibleCore(bool value)
         {
-            base.OnLoad(e);
-            foreach (Form form in OtherForms) {
-                form.Enabled = true;
-            }
-            try {
-                Application.Run(new ApplicationContext(this));
-            } finally {
-                Dispose();
+            base.SetVisibleCore(value);
+            if (value && (OtherForms != null)) {
+                foreach (Form form in OtherForms) {
+                    form.Enabled = true;
+                }
+                OtherForms = null;
+                try {
+                    Application.Run(new ApplicationContext(this));
+                } finally {
+                    Dispose();
+                }
             }
         }
 
