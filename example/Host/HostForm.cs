@@ -438,14 +438,16 @@ namespace Host
         {
             Console.WriteLine(text);
             if (txtLog.InvokeRequired)
-                txtLog.BeginInvoke(new Action<string>(AppendLog), text);
+                txtLog.BeginInvoke(new Action<string>(ShowLog), text);
             else
-                AppendLog(text);
+                ShowLog(text);
         }
 
-        private void AppendLog(string text)
+        // Newest first, so the log never scrolls: under Mono a scroll waits for an X event that
+        // another thread's message loop (the WMP part's ghost form) may take first.
+        private void ShowLog(string text)
         {
-            txtLog.AppendText(text + Environment.NewLine);
+            txtLog.Text = text + Environment.NewLine + txtLog.Text;
         }
 
         private void HostForm_FormClosed(object sender, FormClosedEventArgs e)
