@@ -41,11 +41,11 @@ namespace WMPplugin
         public int RunPluginCmnd(uint Command)
         {
             if (CheckWMP(Command)) {
-                // Kill ends the started process if this plugin launched it, otherwise asks the
+                // Kill ends the process this plugin started if it still runs, otherwise asks the
                 // helper to close the player; either way the helper and its thread are dropped so
                 // the next command rebuilds them.
                 if (Command == (uint)VectirInterface.PluginJumpCommand.WMPKill) {
-                    if (WMPWindow != null) {
+                    if (WMPWindow != null && !WMPWindow.HasExited) {
                         WMPWindow.Kill();
                     } else {
                         if (WMPCntrl != null) {
@@ -385,7 +385,7 @@ namespace WMPplugin
                 this.WMPMonitorTimer.Stop();
                 // A player window that exists but is hidden is treated as closing and torn down.
                 if (!IsWindowVisible(wmpHwnd)) {
-                    if (WMPWindow != null) {
+                    if (WMPWindow != null && !WMPWindow.HasExited) {
                         WMPWindow.Kill();
                     } else {
                         if (WMPCntrl != null) {
