@@ -132,6 +132,10 @@ namespace Tests
         public void RepeatCyclesOffOneAll()
         {
             irSiTunesInterface plugin = Start();
+            // No playlists, so none is current: repeat and shuffle do nothing.
+            Environment.SetEnvironmentVariable("ITUNES_STUB_PLAYLISTS", null);
+            Assert.Equal(0, plugin.RunPluginCmnd('e') + plugin.RunPluginCmnd('f'));
+            plugin = Start();
             plugin.RunExtPluginCmnd('z', "0");
             IITPlaylist playlist = new iTunesApp().CurrentPlaylist;
             playlist.SongRepeat = ITPlaylistRepeatMode.ITPlaylistRepeatModeOff;

@@ -25,10 +25,14 @@ namespace irSiTunes
                 case 'c': iTunes.NextTrack(); break;
                 case 'd': iTunes.PreviousTrack(); break;
                 case 'e':
-                    // Repeat goes off, one, all, then off again.
-                    iTunes.CurrentPlaylist.SongRepeat = (ITPlaylistRepeatMode)(((int)iTunes.CurrentPlaylist.SongRepeat + 1) % 3);
+                    // Repeat goes off, one, all, then off again; with no playlist yet nothing changes.
+                    if (iTunes.CurrentPlaylist != null)
+                        iTunes.CurrentPlaylist.SongRepeat = (ITPlaylistRepeatMode)(((int)iTunes.CurrentPlaylist.SongRepeat + 1) % 3);
                     break;
-                case 'f': iTunes.CurrentPlaylist.Shuffle = !iTunes.CurrentPlaylist.Shuffle; break;
+                case 'f':
+                    if (iTunes.CurrentPlaylist != null)
+                        iTunes.CurrentPlaylist.Shuffle = !iTunes.CurrentPlaylist.Shuffle;
+                    break;
                 case 'g': iTunes.SoundVolume = Math.Min(iTunes.SoundVolume + 10, 100); break;
                 case 'h': iTunes.SoundVolume = Math.Max(iTunes.SoundVolume - 10, 0); break;
                 case 'i': iTunes.SoundVolume = GetPresetVolume(1); break;
