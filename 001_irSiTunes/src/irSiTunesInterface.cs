@@ -25,13 +25,15 @@ namespace irSiTunes
                 case 'c': iTunes.NextTrack(); break;
                 case 'd': iTunes.PreviousTrack(); break;
                 case 'e':
-                    // Repeat goes off, one, all, then off again; with no playlist yet nothing changes.
-                    if (iTunes.CurrentPlaylist != null)
-                        iTunes.CurrentPlaylist.SongRepeat = (ITPlaylistRepeatMode)(((int)iTunes.CurrentPlaylist.SongRepeat + 1) % 3);
-                    break;
                 case 'f':
-                    if (iTunes.CurrentPlaylist != null)
-                        iTunes.CurrentPlaylist.Shuffle = !iTunes.CurrentPlaylist.Shuffle;
+                    // With no playlist yet neither changes; repeat goes off, one, all, then off again.
+                    IITPlaylist Playlist = iTunes.CurrentPlaylist;
+                    if (Playlist == null)
+                        break;
+                    if (Command == 'e')
+                        Playlist.SongRepeat = (ITPlaylistRepeatMode)(((int)Playlist.SongRepeat + 1) % 3);
+                    else
+                        Playlist.Shuffle = !Playlist.Shuffle;
                     break;
                 case 'g': iTunes.SoundVolume = Math.Min(iTunes.SoundVolume + 10, 100); break;
                 case 'h': iTunes.SoundVolume = Math.Max(iTunes.SoundVolume - 10, 0); break;
