@@ -21,6 +21,8 @@ namespace Tests
         static extern int tira_stub_capture(byte[] data, int size);
         [DllImport("Tira2.dll")]
         static extern int tira_stub_transmissions(byte[] buf, int max, out int size, out int repeat);
+        [DllImport("Tira2.dll")]
+        static extern int tira_stub_double_deletes();
 
         static TiraInterface Start(int port, int txCount)
         {
@@ -120,6 +122,13 @@ namespace Tests
                     PumpUntil(() => tira_stub_capture(new byte[] { 9 }, 1) == 1);
                     capture.Checked = false;
                     Assert.Equal(0, plugin.InputDataType);
+                    // Leaving capture mode right after a capture frees the driver's buffer once.
+                    int doubleDeletes = tira_stub_double_deletes();
+                    capture.Checked = true;
+                    Assert.Equal(1, tira_stub_capture(new byte[] { 7 }, 1));
+                    PumpUntil(() => got.Count > 1);
+                    capture.Checked = false;
+                    Assert.Equal(doubleDeletes, tira_stub_double_deletes());
                     DialogDriver.Click(form, "btnCancel");
                 });
             }

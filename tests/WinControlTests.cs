@@ -135,6 +135,17 @@ namespace Tests
                 Assert.Null(plugin.ShutdownDlg);
                 Assert.Equal(2, plugin.LogOffCntr);
                 Assert.Equal(exits, GetExitWindowsCount());
+
+                // Closing the OSD before its timeout ends the countdown.
+                ShutdownDialog closed = null;
+                DialogDriver.Run(() => plugin.RunPluginCmnd('c'), form => { closed = (ShutdownDialog)form; form.Close(); });
+                int left = closed.TimeoutCntr;
+                for (int i = 0; i < 15; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Equal(left, closed.TimeoutCntr);
             }
         }
 

@@ -162,8 +162,11 @@ namespace Tests
         public void PlayPauseFollowsThePlayingStateAndMuteRestoresTheVolume()
         {
             Start("b.m3u");
+            // A preset volume that was never stored sets its default, 50 %.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin"))
+                key.DeleteValue("PresetVolume1");
             Assert.Equal(new[] { "stopped", "playing b.m3u track 1/2 b1.mp3", "paused", "resumed", "volume 0", "volume 200",
-                "user32: window 'Winamp v1.x' minimised", "user32: window 'Winamp v1.x' shown", "closed" }, Run("baaammoo"));
+                "user32: window 'Winamp v1.x' minimised", "user32: window 'Winamp v1.x' shown", "volume 127", "closed" }, Run("baaammooi"));
         }
 
         [Fact]

@@ -95,7 +95,9 @@ namespace irSiTunes
                 System.Windows.Forms.ImageList imageListIcon = new System.Windows.Forms.ImageList();
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(irSiTunesDialog));
                 imageListIcon.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
-                return imageListIcon.Images[0];
+                System.Drawing.Image image = imageListIcon.Images[0];
+                imageListIcon.Dispose();
+                return image;
             }
         }
 
@@ -140,6 +142,7 @@ namespace irSiTunes
                 ErrorRet = 111;
             }
             Module1.SendMessageA(iTunesDlg.hwndVectir, 1024, (uint)ErrorRet, 0);
+            iTunesDlg.Dispose();
             return ErrorRet;
         }
 

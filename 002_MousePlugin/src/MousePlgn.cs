@@ -136,7 +136,9 @@ public partial class MousePlgn : IVectir
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MousePlugin.MouseDialog));
             imageList.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imageListIcon.ImageStream");
 
-            return imageList.Images[0];
+            Image image = imageList.Images[0];
+            imageList.Dispose();
+            return image;
         }
     }
 
@@ -177,6 +179,7 @@ public partial class MousePlgn : IVectir
         }
         // Message 1024 is WM_USER. The host receives the same code that this method returns.
         Module1.SendMessageA(dlg.hwndVectir, 1024u, result, 0);
+        dlg.Dispose();
         return (int)(result);
     }
 
@@ -289,6 +292,7 @@ public partial class MousePlgn : IVectir
                 // The cast to byte keeps the stored 0 to 100 value unchanged.
                 this.CursorAccel = (byte)Int32.Parse(value);
             }
+            regKey.Close();
             // Each new movement starts from the same step size, a 60 ms interval and zero held
             // time.
             this.PntrStepSize = 2;

@@ -108,7 +108,9 @@ public class SoundPlgn:IVectir
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SoundDialog));
 			imageListIcon.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
 			// Index 0 is the single entry keyed "Speaker.png" in the dialog designer.
-			return imageListIcon.Images[0];
+			System.Drawing.Image image = imageListIcon.Images[0];
+			imageListIcon.Dispose();
+			return image;
 		}
 	}
 	//Input Data
@@ -167,6 +169,7 @@ public class SoundPlgn:IVectir
 		}
 		//Return the selection to Vectir
 		Module1.SendMessageA(SoundDlg.hwndVectir,1024,(uint)ErrorRet,0);
+		SoundDlg.Dispose();
 		// The caller gets the same code that was sent to the host window: 109 means confirmed, 111
 		// means cancelled.
 		return ErrorRet;

@@ -164,6 +164,7 @@ namespace TiraPlugin
 
                 if ((Error = t_tira_set_handler(CallbackReceiver)) != 0)
                 {
+                    t_tira_cleanup();
                     throw new Exception("t_tira_set_handler returned error code " + Error);
                 }
 
@@ -272,6 +273,7 @@ namespace TiraPlugin
                 {
                     throw new Exception("t_tira_delete returned error code " + Error);
                 }
+                CaptureDataPtr = null;
 
                 if ((Error = t_tira_cancel_capture()) != 0)
                 {

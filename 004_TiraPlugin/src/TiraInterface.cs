@@ -93,7 +93,9 @@ namespace TiraPlugin
 				System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TiraDialog));
 				list.ImageStream = 
     (System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListTira.ImageStream"));
-				return list.Images[2];
+				Image image = list.Images[2];
+				list.Dispose();
+				return image;
 			}
 		}
 		
@@ -181,7 +183,9 @@ namespace TiraPlugin
 		        TiraDlg.ShowDialog();
 		        // ShowDialog blocks until the dialog closes; clearing the field afterwards stops
 		        // callbacks from writing to a closed dialog.
+		        TiraDialog ClosedDlg = TiraDlg;
 		        TiraDlg = null;
+		        ClosedDlg.Dispose();
 		    }
 		    else
 			{
@@ -319,7 +323,8 @@ namespace TiraPlugin
 				_tc.Stop();
 				tc.ComPort = NewPort;
 				tc.Start();
-				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Hardware\Tira").SetValue("CommPort", NewPort);
+				using (Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Hardware\Tira"))
+					RegKey.SetValue("CommPort", NewPort);
 			}
 		}
         
@@ -329,7 +334,8 @@ namespace TiraPlugin
 			if (_tc != null)
 			{
 				_tc.TxRepeatCount = NewCount;
-				Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Hardware\Tira").SetValue("TxCount", NewCount);
+				using (Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Hardware\Tira"))
+					RegKey.SetValue("TxCount", NewCount);
 			}
 		}
 		
@@ -372,13 +378,13 @@ namespace TiraPlugin
 	            	{
 		            	int i = 0;
 			        	// Retries the host notification up to 10 times, 100 ms apart, until it
-			        	// returns 2; i ends at 10 or 11 only when every try failed, so a 1-second
+			        	// returns 2; i ends above 10 only when every try failed, so a 1-second
 			        	// wait blocks this callback thread at worst.
 			        	while ((SendMessage(VectirHandle, WM_USER, 112, 0x7D1) != (IntPtr)2) && (i++ < 10))
                       	{
 							System.Threading.Thread.Sleep(100);
                       	}
-                      	if (i >= 10)
+                      	if (i > 10)
                       	{
 				            CallbackLock = false;
 				            // Failures inside the first 30 seconds after InitPlugin are swallowed

@@ -134,7 +134,9 @@ namespace USBUIRTplugin
 				System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(USBUIRTDialog));
 				list.ImageStream =
     (System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream"));
-				return list.Images[0];
+				Image image = list.Images[0];
+				list.Dispose();
+				return image;
 			}
 		}
 
@@ -191,7 +193,9 @@ namespace USBUIRTplugin
 			USBUIRTDlg.ShowDialog();
 			// ShowDialog blocks until the dialog closes; clearing the field afterwards stops
 			// callbacks from writing to a closed dialog.
+			USBUIRTDialog ClosedDlg = USBUIRTDlg;
 			USBUIRTDlg = null;
+			ClosedDlg.Dispose();
 			return 0;
 		}
 
@@ -308,13 +312,15 @@ namespace USBUIRTplugin
 			{
 				UUIRTSetUUIRTConfig(hUSBUIRT, LedConfig());
 			}
-			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegPath).SetValue(Name, NewState ? 1 : 0);
+			using (Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegPath))
+				RegKey.SetValue(Name, NewState ? 1 : 0);
 		}
 
 		void TxCountUpdate(int NewCount)
 		{
 			TxCount = NewCount;
-			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegPath).SetValue("TxCount", NewCount);
+			using (Microsoft.Win32.RegistryKey RegKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(RegPath))
+				RegKey.SetValue("TxCount", NewCount);
 		}
 
 		void EnabledUpdate(Boolean NewState)

@@ -64,6 +64,8 @@ using VectirInterface;
 
                 PluginIcon = myImageList.Images[0];
 
+                myImageList.Dispose();
+
                 return PluginIcon;
             }
         }
@@ -117,6 +119,7 @@ using VectirInterface;
             // This runs only after ShowDialog returns, so the host window hears of the result once
             // the dialog has closed. SendMessage waits until that window has handled the message.
             NativeMethods.SendMessage(VctrControlDlg.hwndVectir, NativeMethods.WM_USER, (IntPtr)Status, IntPtr.Zero);
+            VctrControlDlg.Dispose();
 
             return Status;
         }

@@ -128,7 +128,9 @@ public class irSWinampInterface : IVectir
 			// list named "imageListIcon".
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(irSWinamp.irSWinampDialog));
 			imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
-			return imageList1.Images[0];
+			System.Drawing.Image image = imageList1.Images[0];
+			imageList1.Dispose();
+			return image;
 		}
     }
 
@@ -193,21 +195,21 @@ public class irSWinampInterface : IVectir
 	{
 		RegistryKey StringKey = null;
 		String PreviewVol = null;
-		// CreateSubKey opens the key, or creates it if absent, so StringKey is not null here, but
-		// a missing value makes GetValue return null and ToString throw.
+		// CreateSubKey opens the key, or creates it if absent, so StringKey is not null here; a
+		// missing value reads as the default InitPlugin stores.
 		StringKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
 		if(PresetNum == 1)
 		{
-			PreviewVol = StringKey.GetValue("PresetVolume1").ToString();
+			PreviewVol = StringKey.GetValue("PresetVolume1", 50).ToString();
 		}
 		else if(PresetNum == 2)
 		{
-			PreviewVol = StringKey.GetValue("PresetVolume2").ToString();
+			PreviewVol = StringKey.GetValue("PresetVolume2", 100).ToString();
 		}
+		StringKey.Close();
 		// If PresetNum is neither 1 nor 2, PreviewVol stays null and Convert.ToInt32 returns 0, so
 		// the result is 0.
 		int ToReturn = Convert.ToInt32(PreviewVol);
-		StringKey.Close();
 		// Integer math truncates after scaling, so a stored 50 gives 50*255/100 = 127 and a stored
 		// 100 gives 255.
 		return (ToReturn * 255) / 100;
@@ -226,10 +228,12 @@ public class irSWinampInterface : IVectir
 			if(Key != null)
 			{
 				// Reading the key's default value also records the install directory as a side
-				// effect of the check.
-				this.InstallDir = Key.GetValue(null).ToString();
-				ReturnBool = true;
+				// effect of the check; without that value Winamp counts as not installed.
+				this.InstallDir = Key.GetValue(null) as string;
+				ReturnBool = this.InstallDir != null;
+				Key.Close();
 			}
+			SoftKey.Close();
 		}
 		return ReturnBool;
 	}
@@ -260,5 +264,6 @@ public class irSWinampInterface : IVectir
 		}
 		// The host gets 109 for OK, 111 for Cancel, and 0 for any other dialog result.
 		Module1.SendMessageA(Dialog.hwndVectir, 1024, result, 0);
+		Dialog.Dispose();
 	}
 }

@@ -108,7 +108,9 @@ public class irSWinCntrl : IVectir
 			ImageList imageListSvr1 = new ImageList();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(irSWinCntrlDialog));
 			imageListSvr1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
-			return imageListSvr1.Images[0];
+			System.Drawing.Image image = imageListSvr1.Images[0];
+			imageListSvr1.Dispose();
+			return image;
 		}
 	}
 
@@ -231,6 +233,7 @@ public class irSWinCntrl : IVectir
 		// they are.
 		if (ShutdownDlg.DialogResult == DialogResult.Cancel)
 		{
+			ShutdownDlg.Dispose();
 			ShutdownDlg = null;
 			ShutdownCntr = 2;
 			SuspendCntr = 2;
@@ -256,6 +259,7 @@ public class irSWinCntrl : IVectir
 			SendCommand = 111;
 		}
 		Win32Impl.SendMessageA(DialogBox.hwndirShuttle, 1024u, SendCommand, 0);
+		DialogBox.Dispose();
 		return SendCommand;
 	}
 

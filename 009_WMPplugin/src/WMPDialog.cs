@@ -30,7 +30,9 @@ namespace WMPplugin
         {
             InitializeComponent();
 
-            hwndVectir = FindWindow(null, Marshal.StringToHGlobalAnsi(ConstLib.VectirWindowText));
+            IntPtr windowText = Marshal.StringToHGlobalAnsi(ConstLib.VectirWindowText);
+            hwndVectir = FindWindow(null, windowText);
+            Marshal.FreeHGlobal(windowText);
             if (hwndVectir == IntPtr.Zero) {
                 MessageBox.Show(ConstLib.VectirWindowText);
             }

@@ -104,7 +104,9 @@ namespace WMPplugin
                 ImageList iconClass = new ImageList();
                 ComponentResourceManager resclsInst = new ComponentResourceManager(typeof(WMPDialog));
                 iconClass.ImageStream = resclsInst.GetObject("imageListIcon.ImageStream") as ImageListStreamer;
-                return iconClass.Images[0];
+                Image icon = iconClass.Images[0];
+                iconClass.Dispose();
+                return icon;
             }
         }
 
@@ -170,6 +172,7 @@ namespace WMPplugin
                 // The host learns the dialog closed only through this message, so it is sent for
                 // every result.
                 WMPDialog.SendMessage(wmpDialog.hwndVectir, (int)VectirInterface.MessageTypes.LPVIDIALOGCLOSE, (int)buttonPress, 0);
+                wmpDialog.Dispose();
             } else {
                 MessageBox.Show("Windows Media Player was not found on this computer. Please install Windows Media Player and try again.", "Vectir - WMP Setup");
             }
@@ -225,7 +228,6 @@ namespace WMPplugin
             // ShowDialog blocks this thread for the life of the helper; WMPCntrl becomes visible
             // to other threads as soon as it is assigned.
             WMPCntrl.ShowDialog();
-            MessageBox.Show("After");
         }
 
         public bool IsWMPOpen()
@@ -275,9 +277,8 @@ namespace WMPplugin
                     retVal = false;
                 }
             }
-            // WMPWindow keeps its last value, so a process from an earlier launch also creates a
-            // new timer here.
-            if (WMPWindow != null) {
+            // The monitor timer is created on the first launch and restarted on later ones.
+            if (WMPWindow != null && WMPMonitorTimer == null) {
                 WMPMonitorTimer = new System.Windows.Forms.Timer();
                 WMPMonitorTimer.Interval = 6000;
                 WMPMonitorTimer.Tick += new EventHandler(WMPTimer_Tick);
@@ -294,11 +295,9 @@ namespace WMPplugin
             string appPath = "";
             RegistryKey wmpKey = null;
             try {
-                // CreateSubKey opens the key, or creates it when absent; it needs write access to
-                // HKLM and throws otherwise.
-                wmpKey = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\MediaPlayer");
-                // A missing value throws inside the try, so the caller gets an empty path and a
-                // message box.
+                // OpenSubKey reads the key without write access to HKLM; a missing key or value
+                // throws inside the try, so the caller gets an empty path and a message box.
+                wmpKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\MediaPlayer");
                 appPath = wmpKey.GetValue("Installation Directory").ToString();
             } catch (Exception e) {
                 MessageBox.Show(e.Message);
@@ -315,7 +314,7 @@ namespace WMPplugin
             bool retVal = false;
             RegistryKey wmpKey = null;
             try {
-                wmpKey = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\MediaPlayer");
+                wmpKey = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\MediaPlayer");
             } catch (Exception) {
             } finally {
                 if (wmpKey != null) {

@@ -17,7 +17,7 @@ static tira_handler handler;
 static unsigned char capture[512], *handed_out;
 static int capture_size;
 static unsigned char sent[1024];
-static int sent_size, sent_repeat, sent_count;
+static int sent_size, sent_repeat, sent_count, double_deletes;
 
 static int receiver_port(void)
 {
@@ -179,16 +179,25 @@ int tira_get_captured_data(unsigned char **data, int *size)
     return 0;
 }
 
-/* Frees the buffer last handed out; any other pointer (already freed, or NULL) owns nothing. */
+/* Frees the buffer last handed out. Any other pointer but NULL (one already freed) would be a
+ * double free in the driver: it is left alone, printed and counted (tira_stub_double_deletes). */
 int tira_delete(unsigned char *ptr)
 {
     pthread_mutex_lock(&lock);
     if (ptr && ptr == handed_out) {
         free(handed_out);
         handed_out = NULL;
+    } else if (ptr) {
+        double_deletes++;
+        fprintf(stderr, "Tira2: delete of a buffer not handed out (double free)\n");
     }
     pthread_mutex_unlock(&lock);
     return 0;
+}
+
+int tira_stub_double_deletes(void)
+{
+    return double_deletes;
 }
 
 int tira_transmit(int repeat, int frequency, const unsigned char *data, int size)

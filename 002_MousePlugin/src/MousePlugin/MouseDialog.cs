@@ -60,6 +60,7 @@ namespace MousePlugin
             // text. The handle found here is where ShowPluginDialog later sends the dialog result.
             IntPtr lPtr = Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText);
             this.hwndVectir = Module1.FindWindowA(0, lPtr);
+            Marshal.FreeHGlobal(lPtr);
             if (this.hwndVectir == (IntPtr)0)
             {
                 MessageBox.Show(VectirInterface.ConstLib.VectirWindowText);
@@ -93,6 +94,10 @@ namespace MousePlugin
 				if (components != null)
 				{
 					components.Dispose();
+				}
+				if (regKey != null)
+				{
+					regKey.Close();
 				}
 			}
 			base.Dispose( disposing );

@@ -52,7 +52,9 @@ namespace SoundPlugin
 			// Stays zero unless the caller sets it after construction.
 			EnableDelay = 0;
 			//Setup Vectir window handle
-			hwndVectir = Module1.FindWindowA(0,(sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText).ToPointer());  
+			IntPtr WindowText = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText);
+			hwndVectir = Module1.FindWindowA(0,(sbyte*)WindowText.ToPointer());  
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(WindowText);
 			// FindWindowA gives null when no top-level window has this title. Showing the title
 			// tells the user which window could not be found; the dialog still opens.
 			if(hwndVectir==null)

@@ -37,8 +37,10 @@ using VectirInterface;
             InitializeComponent();
                         
             // main window handle
+            IntPtr m_WindowText = Marshal.StringToHGlobalAnsi(ConstLib.VectirWindowText);
             IntPtr m_hwndVectirWindow = NativeMethods.FindWindow(null, 
-                                                                 Marshal.StringToHGlobalAnsi(ConstLib.VectirWindowText));
+                                                                 m_WindowText);
+            Marshal.FreeHGlobal(m_WindowText);
             hwndVectir = m_hwndVectirWindow;;
 
             // A missing host window does not stop the dialog from opening. The user only sees the

@@ -61,7 +61,9 @@ namespace irSWinamp
 		{
 			InitializeComponent();
 			//Setup Vectir window handle
-			hwndVectir = Module1.FindWindowA(0,(sbyte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText).ToPointer());
+			IntPtr WindowText = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(VectirInterface.ConstLib.VectirWindowText);
+			hwndVectir = Module1.FindWindowA(0,(sbyte*)WindowText.ToPointer());
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(WindowText);
 			if(hwndVectir==null)
 			{
 				MessageBox.Show(VectirInterface.ConstLib.VectirWindowText);

@@ -18,6 +18,10 @@ namespace irSWinControl
                 {
                     components.Dispose();
                 }
+                if (regKey != null)
+                {
+                    regKey.Close();
+                }
             }
             base.Dispose(disposing);
         }

@@ -18,6 +18,7 @@ namespace irSWinControl
                 {
                     components.Dispose();
                 }
+                DialogTimeout.Dispose();
             }
             base.Dispose(disposing);
         }

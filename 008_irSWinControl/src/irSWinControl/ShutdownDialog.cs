@@ -69,6 +69,7 @@ namespace irSWinControl
 
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
+			DialogTimeout.Stop();
 			DialogResult = DialogResult.Cancel;
 			Close();
 		}
