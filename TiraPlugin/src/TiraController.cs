@@ -515,14 +515,14 @@ namespace TiraPlugin
 
         unsafe private void TiraTimer_Tick(object sender, System.EventArgs e)
         {
-            Int32 PortIDLocal;
+            Int32 ComPortCount;
 
             // Only the count of ports is compared, so replacing one port with another of the same
             // count does not trigger a reconnect. On a change, Stop is called before Start so the
             // driver is reopened on TiraComPort.
-            if (NumComPorts != (PortIDLocal = GetNumComPorts()))
+            if (NumComPorts != (ComPortCount = GetNumComPorts()))
             {
-                NumComPorts = PortIDLocal;
+                NumComPorts = ComPortCount;
                 this.Stop();
                 this.Start();
             }
