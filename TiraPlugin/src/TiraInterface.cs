@@ -489,12 +489,12 @@ namespace TiraPlugin
         void CaptureTimer_Tick(System.Object sender, EventArgs e)
         {
             CaptureEnableTmr.Stop();
-            TiraController _tcv = tc;
+            TiraController _tc = tc;
 			// Capture restarts only if capture mode is still on when the timer fires, so
 			// cancelling within the 2 seconds takes effect.
-			if ( _tcv.InCaptureMode)
+			if ( _tc.InCaptureMode)
 			{
-				_tcv.StartCapture();
+				_tc.StartCapture();
 			}
         }
         
