@@ -348,8 +348,7 @@ namespace TiraPlugin
 
             // The timer is stopped first on the calling thread so no tick touches the driver
             // during cleanup. Dispose then runs on a separate thread.
-            Thread th = new Thread(new ThreadStart(this.CloseTiraThread));
-            th.Start();
+            new Thread(new ThreadStart(this.CloseTiraThread)).Start();
 
             return;
 
@@ -377,8 +376,7 @@ namespace TiraPlugin
             // also acted on as a command. The string is read up to its zero terminator.
             if (EventHandler != null && eventstring != null && TiraEnabled == true && CaptureOn == false)
             {
-                string str = new string(eventstring);
-                EventHandler(str);
+                EventHandler(new string(eventstring));
             }
 
             // The return value is always 0, whatever the outcome.
