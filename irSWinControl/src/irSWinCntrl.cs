@@ -12,7 +12,7 @@ public class irSWinCntrl : IVectir
 	public byte ShutdownCntr;
 	public byte SuspendCntr;
 	public byte LogOffCntr;
-	private bool Suspended;
+	private bool ActionDone;
 
 	public irSWinCntrl()
 	{
@@ -20,7 +20,7 @@ public class irSWinCntrl : IVectir
 		ShutdownCntr = 0;
 		SuspendCntr = 0;
 		LogOffCntr = 0;
-		Suspended = false; ;
+		ActionDone = false; ;
 	}
 
 	public virtual int RunPluginCmnd(uint Command)
@@ -67,9 +67,9 @@ public class irSWinCntrl : IVectir
 	// and the caller runs the action.
 	private bool CountDown(ref byte Cntr, string Mssg1, string Mssg2)
 	{
-		if (ShutdownDlg == null || Suspended)
+		if (ShutdownDlg == null || ActionDone)
 		{
-			Suspended = false;
+			ActionDone = false;
 			InitShutdownDialog(Mssg1, Mssg2);
 			return false;
 		}
@@ -78,7 +78,7 @@ public class irSWinCntrl : IVectir
 		{
 			// The next command starts a new confirmation: after waking from a standby, or if a
 			// shutdown or log off left the session running.
-			Suspended = true;
+			ActionDone = true;
 			ShutdownDlg.DialogResult = DialogResult.OK;
 			return true;
 		}
