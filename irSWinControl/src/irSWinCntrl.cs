@@ -65,12 +65,12 @@ public class irSWinCntrl : IVectir
 	// The first command opens the OSD dialog, which blocks until it closes; the host sends the
 	// further ones from its modal loop. Each counts Cntr down; at 0 the dialog closes with OK
 	// and the caller runs the action.
-	private bool CountDown(ref byte Cntr, string Mssg1, string Mssg2)
+	private bool CountDown(ref byte Cntr, string CntrMssg, string FinalMssg)
 	{
 		if (ShutdownDlg == null || ActionDone)
 		{
 			ActionDone = false;
-			InitShutdownDialog(Mssg1, Mssg2);
+			InitShutdownDialog(CntrMssg, FinalMssg);
 			return false;
 		}
 		Cntr--;
@@ -165,7 +165,7 @@ public class irSWinCntrl : IVectir
 		return 0;
 	}
 
-	public void InitShutdownDialog(string Mssg1, string Mssg2)
+	public void InitShutdownDialog(string CntrMssg, string FinalMssg)
 	{
 		HWND hwndirShuttle;
 		int Xpos;
@@ -189,7 +189,7 @@ public class irSWinCntrl : IVectir
 		SuspendCntr = 2;
 		LogOffCntr = 2;
 		// All three counters are 2 while the dialog is up, matching the count passed to it.
-		ShutdownDlg = new ShutdownDialog(2, Mssg1, Mssg2);
+		ShutdownDlg = new ShutdownDialog(2, CntrMssg, FinalMssg);
 		// Message 1024 is WM_USER, and the wParam picks the host setting returned, here the red,
 		// green and blue of the display text.
 		TextRColor = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 113u, 0);

@@ -12,7 +12,7 @@ namespace irSWinControl
 		public string CommandText;
 		public string FinalCommandText;
 
-		public ShutdownDialog(byte Cntr, string Text1, string Text2)
+		public ShutdownDialog(byte Cntr, string CntrText, string FinalText)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -27,8 +27,8 @@ namespace irSWinControl
 			// Matches the designer text "Timeout in 6s". Five ticks count down to 1, and the sixth
 			// tick closes the dialog.
 			TimeoutCntr = 6;
-			CommandText = Text1;
-			FinalCommandText = Text2;
+			CommandText = CntrText;
+			FinalCommandText = FinalText;
 			SetShutdownCntr(Cntr);
 		}
 
