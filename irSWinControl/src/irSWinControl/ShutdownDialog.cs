@@ -22,7 +22,7 @@ namespace irSWinControl
 			// The timer starts before the dialog is shown. Ticks run on the UI thread, so the
 			// first one arrives once the dialog's message loop is running.
 			DialogTimeout.Interval = 1000;
-			DialogTimeout.Tick += new System.EventHandler(this.timer1_Tick);
+			DialogTimeout.Tick += new System.EventHandler(this.DialogTimeout_Tick);
 			DialogTimeout.Start();
 			// Matches the designer text "Timeout in 6s". Five ticks count down to 1, and the sixth
 			// tick closes the dialog.
@@ -74,7 +74,7 @@ namespace irSWinControl
 			Close();
 		}
 
-		private void timer1_Tick(object sender, EventArgs e)
+		private void DialogTimeout_Tick(object sender, EventArgs e)
 		{
 
 			if (TimeoutCntr <= 1)
