@@ -205,7 +205,7 @@ public class irSWinCntrl : IVectir
 		FontName = Marshal.PtrToStringAnsi((IntPtr)Win32Impl.SendMessageA(hwndirShuttle, 1024u, 121u, 0));
 		FontSize = Win32Impl.SendMessageA(hwndirShuttle, 1024u, 119u, 0);
 		// The Font constructor takes this size in points.
-		ShutdownDlg.lblShutdownTxt.Font = new Font(FontName, (System.Single)FontSize, FontStyle.Regular);
+		ShutdownDlg.lblShutdownTxt.Font = new Font(FontName, FontSize, FontStyle.Regular);
 
 		// A reply of 1 selects the second screen, but only when more than one screen exists.
 		if (Win32Impl.SendMessageA(hwndirShuttle, 1024u, 120u, 0) == 1 && Screen.AllScreens.Length > 1)
@@ -219,10 +219,10 @@ public class irSWinCntrl : IVectir
 
 		// Centres the dialog on the chosen screen. For a 1920x1080 screen at left 1920 and a
 		// dialog 448 wide: 960 - 224 + 1920 = 2656.
-		Xpos = (((int)Monitor.Bounds.Size.Width) / 2);
-		Xpos = ((((Int32)(ShutdownDlg.Width / -2)) + Xpos) + Monitor.Bounds.Left);
-		Ypos = (((int)Monitor.Bounds.Size.Height) / 2);
-		Ypos = ((((Int32)(ShutdownDlg.Height / -2)) + Ypos) + Monitor.Bounds.Top);
+		Xpos = (Monitor.Bounds.Size.Width / 2);
+		Xpos = (((ShutdownDlg.Width / -2) + Xpos) + Monitor.Bounds.Left);
+		Ypos = (Monitor.Bounds.Size.Height / 2);
+		Ypos = (((ShutdownDlg.Height / -2) + Ypos) + Monitor.Bounds.Top);
 		DlgLocation = new System.Drawing.Point(Xpos, Ypos);
 		ShutdownDlg.Location = DlgLocation;
 

@@ -101,8 +101,8 @@ namespace irSWinControl
 
 			// Re-centres the timeout label once the form is shown, because AutoSize may have
 			// widened it. The y value is the designer's 138.
-			LabelPos = (int)(this.lblCloseTxt.Width / 2);
-			LablPoint = new Point((int)(this.Width / 2) - LabelPos, 138);
+			LabelPos = (this.lblCloseTxt.Width / 2);
+			LablPoint = new Point((this.Width / 2) - LabelPos, 138);
 			this.lblCloseTxt.Location = LablPoint;
 		}
 	}
