@@ -96,13 +96,13 @@ namespace irSWinControl
 
 		private void ShutdownDialog_Shown(object sender, System.EventArgs e)
 		{
-			int LabelPos;
+			int HalfLabelWidth;
 			Point LablPoint;
 
 			// Re-centres the timeout label once the form is shown, because AutoSize may have
 			// widened it. The y value is the designer's 138.
-			LabelPos = (this.lblCloseTxt.Width / 2);
-			LablPoint = new Point((this.Width / 2) - LabelPos, 138);
+			HalfLabelWidth = (this.lblCloseTxt.Width / 2);
+			LablPoint = new Point((this.Width / 2) - HalfLabelWidth, 138);
 			this.lblCloseTxt.Location = LablPoint;
 		}
 	}
