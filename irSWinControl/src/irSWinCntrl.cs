@@ -105,11 +105,11 @@ public class irSWinCntrl : IVectir
 	{
 		get
 		{
-			ImageList imageListSvr1 = new ImageList();
+			ImageList imageList = new ImageList();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(irSWinCntrlDialog));
-			imageListSvr1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
-			System.Drawing.Image image = imageListSvr1.Images[0];
-			imageListSvr1.Dispose();
+			imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageListIcon.ImageStream")));
+			System.Drawing.Image image = imageList.Images[0];
+			imageList.Dispose();
 			return image;
 		}
 	}
