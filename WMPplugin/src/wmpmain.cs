@@ -101,11 +101,11 @@ namespace WMPplugin
         public Image Icon
         {
             get {
-                ImageList iconClass = new ImageList();
-                ComponentResourceManager resclsInst = new ComponentResourceManager(typeof(WMPDialog));
-                iconClass.ImageStream = resclsInst.GetObject("imageListIcon.ImageStream") as ImageListStreamer;
-                Image icon = iconClass.Images[0];
-                iconClass.Dispose();
+                ImageList imageList = new ImageList();
+                ComponentResourceManager resources = new ComponentResourceManager(typeof(WMPDialog));
+                imageList.ImageStream = resources.GetObject("imageListIcon.ImageStream") as ImageListStreamer;
+                Image icon = imageList.Images[0];
+                imageList.Dispose();
                 return icon;
             }
         }
