@@ -94,7 +94,7 @@ namespace WMPplugin
         public uint PluginID
         {
             get {
-                return (uint)5002;
+                return 5002u;
             }
         }
 
@@ -171,7 +171,7 @@ namespace WMPplugin
                 }
                 // The host learns the dialog closed only through this message, so it is sent for
                 // every result.
-                WMPDialog.SendMessage(wmpDialog.hwndVectir, (int)VectirInterface.MessageTypes.LPVIDIALOGCLOSE, (int)buttonPress, 0);
+                WMPDialog.SendMessage(wmpDialog.hwndVectir, (int)VectirInterface.MessageTypes.LPVIDIALOGCLOSE, buttonPress, 0);
                 wmpDialog.Dispose();
             } else {
                 MessageBox.Show("Windows Media Player was not found on this computer. Please install Windows Media Player and try again.", "Vectir - WMP Setup");
