@@ -86,8 +86,7 @@ namespace WMPplugin
         {
             get {
                 Version version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-                string name = "Vectir WMP Plugin " + version.ToString();
-                return name;
+                return "Vectir WMP Plugin " + version.ToString();
             }
         }
 
