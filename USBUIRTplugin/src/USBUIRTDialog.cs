@@ -29,7 +29,7 @@ namespace USBUIRTplugin
         private CheckBox checkBoxCaptureMode;
         private Label lblOpState;
         private Label lblConState;
-        private GroupBox groupBox2;
+        private GroupBox grpBxFWDetails;
         private GroupBox grpBxPluginDetails;
         private Label lblFWProtVersion;
         private Label lblAuthor;
@@ -93,7 +93,7 @@ namespace USBUIRTplugin
             this.chkBxBlinkOnTx = new CheckBox();
             this.chkBxBlinkOnRx = new CheckBox();
             this.tabPageAbout = new TabPage();
-            this.groupBox2 = new GroupBox();
+            this.grpBxFWDetails = new GroupBox();
             this.lblFWDateResult = new Label();
             this.lblFWVersResult = new Label();
             this.lblFWProtResult = new Label();
@@ -119,7 +119,7 @@ namespace USBUIRTplugin
             ((ISupportInitialize)(this.numUpDownRepeatCnt)).BeginInit();
             this.grpBxSettings.SuspendLayout();
             this.tabPageAbout.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.grpBxFWDetails.SuspendLayout();
             this.grpBxPluginDetails.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -364,7 +364,7 @@ namespace USBUIRTplugin
             // 
             // tabPageAbout
             // 
-            this.tabPageAbout.Controls.Add(this.groupBox2);
+            this.tabPageAbout.Controls.Add(this.grpBxFWDetails);
             this.tabPageAbout.Controls.Add(this.grpBxPluginDetails);
             this.tabPageAbout.Location = new System.Drawing.Point(4, 22);
             this.tabPageAbout.Name = "tabPageAbout";
@@ -373,20 +373,20 @@ namespace USBUIRTplugin
             this.tabPageAbout.Text = "About";
             this.tabPageAbout.UseVisualStyleBackColor = true;
             // 
-            // groupBox2
+            // grpBxFWDetails
             // 
-            this.groupBox2.Controls.Add(this.lblFWDateResult);
-            this.groupBox2.Controls.Add(this.lblFWVersResult);
-            this.groupBox2.Controls.Add(this.lblFWProtResult);
-            this.groupBox2.Controls.Add(this.lblFWDate);
-            this.groupBox2.Controls.Add(this.lblFWVersion);
-            this.groupBox2.Controls.Add(this.lblFWProtVersion);
-            this.groupBox2.Location = new System.Drawing.Point(8, 86);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(344, 97);
-            this.groupBox2.TabIndex = 1;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "USB-UIRT Firmware Details";
+            this.grpBxFWDetails.Controls.Add(this.lblFWDateResult);
+            this.grpBxFWDetails.Controls.Add(this.lblFWVersResult);
+            this.grpBxFWDetails.Controls.Add(this.lblFWProtResult);
+            this.grpBxFWDetails.Controls.Add(this.lblFWDate);
+            this.grpBxFWDetails.Controls.Add(this.lblFWVersion);
+            this.grpBxFWDetails.Controls.Add(this.lblFWProtVersion);
+            this.grpBxFWDetails.Location = new System.Drawing.Point(8, 86);
+            this.grpBxFWDetails.Name = "grpBxFWDetails";
+            this.grpBxFWDetails.Size = new System.Drawing.Size(344, 97);
+            this.grpBxFWDetails.TabIndex = 1;
+            this.grpBxFWDetails.TabStop = false;
+            this.grpBxFWDetails.Text = "USB-UIRT Firmware Details";
             // 
             // lblFWDateResult
             // 
@@ -541,8 +541,8 @@ namespace USBUIRTplugin
             this.grpBxSettings.ResumeLayout(false);
             this.grpBxSettings.PerformLayout();
             this.tabPageAbout.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
-            this.groupBox2.PerformLayout();
+            this.grpBxFWDetails.ResumeLayout(false);
+            this.grpBxFWDetails.PerformLayout();
             this.grpBxPluginDetails.ResumeLayout(false);
             this.grpBxPluginDetails.PerformLayout();
             this.ResumeLayout(false);
