@@ -138,12 +138,12 @@ namespace Tests
                     timer.Start();
                     DialogDriver.Click(form, "btnPlaylistFolder");
                     shown = DialogDriver.Find<Label>(form, "lblPlaylistPath").Text;
-                    DialogDriver.Click(form, "btnBack");
+                    DialogDriver.Click(form, "btnOk");
                 });
                 Assert.Equal("abcdefghijklmnopqrs".Select(c => (long)c).Concat(new long[] { 116, 109 }), host.Codes);
                 Assert.Equal("Path: " + Folder, shown);
                 Assert.Equal(Folder, Settings("PlaylistFolder", null));
-                Assert.Equal(0, DialogDriver.Run(Plugin.ShowPluginDialog, form => DialogDriver.Click(form, "btnFinish")));
+                Assert.Equal(0, DialogDriver.Run(Plugin.ShowPluginDialog, form => DialogDriver.Click(form, "btnCancel")));
                 Assert.Equal(111, host.Codes[host.Codes.Count - 1]);
             }
         }

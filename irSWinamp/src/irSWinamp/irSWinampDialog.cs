@@ -33,8 +33,8 @@ namespace irSWinamp
 		private System.Windows.Forms.Button btnPlaylistFolder;
 		private System.Windows.Forms.Button btnFwd10;
 		private System.Windows.Forms.Button btnBack10;
-		private System.Windows.Forms.Button btnBack;
-        private System.Windows.Forms.Button btnFinish;
+		private System.Windows.Forms.Button btnOk;
+        private System.Windows.Forms.Button btnCancel;
 		private System.Windows.Forms.Button btnPlaylist;
 		private System.Windows.Forms.Label lblPlaylistPath;
 		private System.Windows.Forms.Button btnFullScreen;
@@ -133,8 +133,8 @@ namespace irSWinamp
             this.lblVersion = new System.Windows.Forms.Label();
             this.lblDevText = new System.Windows.Forms.Label();
             this.lblVersionText = new System.Windows.Forms.Label();
-            this.btnFinish = new System.Windows.Forms.Button();
-            this.btnBack = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnOk = new System.Windows.Forms.Button();
             this.imageListIcon = new System.Windows.Forms.ImageList(this.components);
             this.tabControl1.SuspendLayout();
             this.tabGeneral.SuspendLayout();
@@ -497,25 +497,25 @@ namespace irSWinamp
             this.lblVersionText.TabIndex = 0;
             this.lblVersionText.Text = "Version:";
             // 
-            // btnFinish
+            // btnCancel
             // 
-            this.btnFinish.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnFinish.Location = new System.Drawing.Point(256, 260);
-            this.btnFinish.Name = "btnFinish";
-            this.btnFinish.Size = new System.Drawing.Size(75, 23);
-            this.btnFinish.TabIndex = 2;
-            this.btnFinish.Text = "Cancel";
-            this.btnFinish.Click += new System.EventHandler(this.BtnClose_Click);
+            this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.btnCancel.Location = new System.Drawing.Point(256, 260);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 2;
+            this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.BtnClose_Click);
             // 
-            // btnBack
+            // btnOk
             // 
-            this.btnBack.FlatStyle = System.Windows.Forms.FlatStyle.System;
-            this.btnBack.Location = new System.Drawing.Point(175, 260);
-            this.btnBack.Name = "btnBack";
-            this.btnBack.Size = new System.Drawing.Size(75, 23);
-            this.btnBack.TabIndex = 1;
-            this.btnBack.Text = "OK";
-            this.btnBack.Click += new System.EventHandler(this.btnOk_Click);
+            this.btnOk.FlatStyle = System.Windows.Forms.FlatStyle.System;
+            this.btnOk.Location = new System.Drawing.Point(175, 260);
+            this.btnOk.Name = "btnOk";
+            this.btnOk.Size = new System.Drawing.Size(75, 23);
+            this.btnOk.TabIndex = 1;
+            this.btnOk.Text = "OK";
+            this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
             // 
             // imageListIcon
             // 
@@ -527,8 +527,8 @@ namespace irSWinamp
             // 
             this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
             this.ClientSize = new System.Drawing.Size(342, 290);
-            this.Controls.Add(this.btnBack);
-            this.Controls.Add(this.btnFinish);
+            this.Controls.Add(this.btnOk);
+            this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.tabControl1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
@@ -567,7 +567,7 @@ namespace irSWinamp
         {
         }
 		/// <summary>
-		/// The "OK" button (btnBack) is wired here, while the "Cancel" button (btnFinish) is wired
+		/// The "OK" button (btnOk) is wired here, while the "Cancel" button (btnCancel) is wired
 		/// to BtnClose_Click.
 		/// </summary>
 		private void btnOk_Click(object sender, System.EventArgs e)
