@@ -193,20 +193,20 @@ public class irSWinampInterface : IVectir
 	//This function retrieves the stored percentage volume and scales it to a value out of 255.
 	public int GetPresetVolume(byte PresetNum)
 	{
-		RegistryKey StringKey = null;
+		RegistryKey RegKey = null;
 		String PreviewVol = null;
-		// CreateSubKey opens the key, or creates it if absent, so StringKey is not null here; a
+		// CreateSubKey opens the key, or creates it if absent, so RegKey is not null here; a
 		// missing value reads as the default InitPlugin stores.
-		StringKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
+		RegKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
 		if(PresetNum == 1)
 		{
-			PreviewVol = StringKey.GetValue("PresetVolume1", 50).ToString();
+			PreviewVol = RegKey.GetValue("PresetVolume1", 50).ToString();
 		}
 		else if(PresetNum == 2)
 		{
-			PreviewVol = StringKey.GetValue("PresetVolume2", 100).ToString();
+			PreviewVol = RegKey.GetValue("PresetVolume2", 100).ToString();
 		}
-		StringKey.Close();
+		RegKey.Close();
 		// If PresetNum is neither 1 nor 2, PreviewVol stays null and Convert.ToInt32 returns 0, so
 		// the result is 0.
 		int ToReturn = Convert.ToInt32(PreviewVol);
