@@ -194,22 +194,22 @@ public class irSWinampInterface : IVectir
 	public int GetPresetVolume(byte PresetNum)
 	{
 		RegistryKey RegKey = null;
-		String PreviewVol = null;
+		String PresetVol = null;
 		// CreateSubKey opens the key, or creates it if absent, so RegKey is not null here; a
 		// missing value reads as the default InitPlugin stores.
 		RegKey = Registry.CurrentUser.CreateSubKey(@"Software\Vectir\Plugins\Application\WinampPlugin");
 		if(PresetNum == 1)
 		{
-			PreviewVol = RegKey.GetValue("PresetVolume1", 50).ToString();
+			PresetVol = RegKey.GetValue("PresetVolume1", 50).ToString();
 		}
 		else if(PresetNum == 2)
 		{
-			PreviewVol = RegKey.GetValue("PresetVolume2", 100).ToString();
+			PresetVol = RegKey.GetValue("PresetVolume2", 100).ToString();
 		}
 		RegKey.Close();
-		// If PresetNum is neither 1 nor 2, PreviewVol stays null and Convert.ToInt32 returns 0, so
+		// If PresetNum is neither 1 nor 2, PresetVol stays null and Convert.ToInt32 returns 0, so
 		// the result is 0.
-		int ToReturn = Convert.ToInt32(PreviewVol);
+		int ToReturn = Convert.ToInt32(PresetVol);
 		// Integer math truncates after scaling, so a stored 50 gives 50*255/100 = 127 and a stored
 		// 100 gives 255.
 		return (ToReturn * 255) / 100;
