@@ -263,7 +263,7 @@ public class irSWinampInterface : IVectir
 			result = 111;
 		}
 		// The host gets 109 for OK, 111 for Cancel, and 0 for any other dialog result.
-		Module1.SendMessageA(Dialog.hwndVectir, 1024, result, 0);
+		Module1.SendMessageA(Dialog.hwndVectir, WM_USER, result, 0);
 		Dialog.Dispose();
 	}
 }
