@@ -572,8 +572,8 @@ namespace irSiTunes
             EventArgs e
             )
         {
-            // (int)'z' passes the character code 122.
-            SelectPlaylist( (int)'z', 0 );
+            // 'z' passes the character code 122.
+            SelectPlaylist( 'z', 0 );
         }
 
         
@@ -656,7 +656,7 @@ namespace irSiTunes
         EventArgs e
         )
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'f', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'f', 0);
         }
 
         #region Command Buttons
@@ -665,77 +665,77 @@ namespace irSiTunes
 
         private unsafe void btnPlayPause_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'a', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'a', 0);
         }
 
         private unsafe void btnStop_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'b', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'b', 0);
         }
 
         private unsafe void btnNextTrack_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'c', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'c', 0);
         }
 
         private unsafe void btnBackTrack_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'d', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'd', 0);
         }
 
         private unsafe void btnToggleRepeat_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'e', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'e', 0);
         }
 
         private unsafe void bntVolumeUp_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'g', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'g', 0);
         }
 
         private unsafe void btnVolumeDown_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'h', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'h', 0);
         }
 
         private unsafe void btnPresetVolume1_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'i', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'i', 0);
         }
 
         private unsafe void btnITunesPresetVolume2_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'j', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'j', 0);
         }
 
         private unsafe void btnMute_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'k', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'k', 0);
         }
 
         private unsafe void btnToggleVisuals_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'l', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'l', 0);
         }
 
         private unsafe void btnWinMinMax_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'m', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'm', 0);
         }
 
         private unsafe void btnCloseITunes_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'n', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'n', 0);
         }
 
         private unsafe void btnPrevPlaylist_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'o', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'o', 0);
         }
 
         private unsafe void btnNextPlaylist_Click(object sender, EventArgs e)
         {
-            Module1.SendMessageA(hwndVectir, 1024, (uint)'p', 0);
+            Module1.SendMessageA(hwndVectir, 1024, 'p', 0);
         }
 
         /// <summary>
