@@ -106,14 +106,12 @@ namespace irSiTunes
             PlaylistText = Playlists;
 
             // This must run before lblVersion is used below, because the label is created here.
-            // Moving the version lines above it throws NullReferenceException.
+            // Moving the version line above it throws NullReferenceException.
             InitializeComponent();
 
             ChangeMade = false;
 
-            System.Version v;
-            v = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-            lblVersion.Text = v.ToString();
+            lblVersion.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
             
         }
 
