@@ -180,7 +180,7 @@ public partial class MousePlgn : IVectir
         // Message 1024 is WM_USER. The host receives the same code that this method returns.
         Module1.SendMessageA(dlg.hwndVectir, 1024u, result, 0);
         dlg.Dispose();
-        return (int)(result);
+        return result;
     }
 
     public virtual int SendData(byte[] DataBuffer, int DataSize)
