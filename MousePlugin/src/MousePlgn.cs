@@ -29,7 +29,7 @@ public partial class MousePlgn : IVectir
         this.PointerTmr = null;
         this.ClickHoldoutTmr = new System.Windows.Forms.Timer();
         this.ClickHoldoutTmr.Interval = 400;
-        this.ClickHoldoutTmr.Tick += new EventHandler(this.timer3_Tick);
+        this.ClickHoldoutTmr.Tick += new EventHandler(this.ClickHoldoutTmr_Tick);
         this.ClickHoldoutTmr.Enabled = false;
         this.Tmr1Enabled = false;
         this.PntrStepSize = 1;
@@ -220,7 +220,7 @@ public partial class MousePlgn : IVectir
     /// Moves the pointer one step in PointerDir, kept on the screen. Once the release timer has
     /// cleared Tmr1Enabled, the pointer timer is stopped, disposed and cleared instead.
     /// </summary>
-    public void timer1_Tick(object sender, EventArgs e)
+    public void PointerTmr_Tick(object sender, EventArgs e)
     {
         if (this.Tmr1Enabled == false)
         {
@@ -253,7 +253,7 @@ public partial class MousePlgn : IVectir
     /// The release timer fires 400 ms after the last move command. Disposing it and setting it to
     /// null lets the next MovePointer call create a fresh one.
     /// </summary>
-    public void timer2_Tick(object sender, EventArgs e)
+    public void ReleaseTmr_Tick(object sender, EventArgs e)
     {
         this.Tmr1Enabled = false;
         this.ReleaseTmr.Stop();
@@ -265,7 +265,7 @@ public partial class MousePlgn : IVectir
     /// <summary>
     /// Resetting the holdout timer re-enables click commands. Its interval is set back to 400 ms.
     /// </summary>
-    public void timer3_Tick(object sender, EventArgs e)
+    public void ClickHoldoutTmr_Tick(object sender, EventArgs e)
     {
         this.ClickHoldoutTmr.Stop();
         this.ClickHoldoutTmr.Interval = 400;
@@ -302,7 +302,7 @@ public partial class MousePlgn : IVectir
             this.PntrHeldTime = 0;
             this.PointerTmr = new System.Windows.Forms.Timer();
             this.PointerTmr.Interval = this.PntrTmrInterval;
-            this.PointerTmr.Tick += new EventHandler(this.timer1_Tick);
+            this.PointerTmr.Tick += new EventHandler(this.PointerTmr_Tick);
             this.PointerTmr.Start();
         }
 
@@ -312,7 +312,7 @@ public partial class MousePlgn : IVectir
         {
             this.ReleaseTmr = new System.Windows.Forms.Timer();
             this.ReleaseTmr.Interval = 400;
-            this.ReleaseTmr.Tick += new EventHandler(this.timer2_Tick);
+            this.ReleaseTmr.Tick += new EventHandler(this.ReleaseTmr_Tick);
             this.ReleaseTmr.Start();
         }
         else
