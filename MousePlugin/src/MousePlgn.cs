@@ -8,7 +8,7 @@ using Microsoft.Win32;
 public partial class MousePlgn : IVectir
 {
 
-    private bool Tmr1Enabled;
+    private bool PointerMoving;
     private byte CursorAccel;
     private byte PointerDir;
     private byte PntrTmrInterval;
@@ -31,7 +31,7 @@ public partial class MousePlgn : IVectir
         this.ClickHoldoutTmr.Interval = 400;
         this.ClickHoldoutTmr.Tick += new EventHandler(this.ClickHoldoutTmr_Tick);
         this.ClickHoldoutTmr.Enabled = false;
-        this.Tmr1Enabled = false;
+        this.PointerMoving = false;
         this.PntrStepSize = 1;
         this.CursorAccel = 0;
     }
@@ -218,11 +218,11 @@ public partial class MousePlgn : IVectir
 
     /// <summary>
     /// Moves the pointer one step in PointerDir, kept on the screen. Once the release timer has
-    /// cleared Tmr1Enabled, the pointer timer is stopped, disposed and cleared instead.
+    /// cleared PointerMoving, the pointer timer is stopped, disposed and cleared instead.
     /// </summary>
     public void PointerTmr_Tick(object sender, EventArgs e)
     {
-        if (this.Tmr1Enabled == false)
+        if (this.PointerMoving == false)
         {
             this.PointerTmr.Stop();
             this.PointerTmr.Enabled = false;
@@ -255,7 +255,7 @@ public partial class MousePlgn : IVectir
     /// </summary>
     public void ReleaseTmr_Tick(object sender, EventArgs e)
     {
-        this.Tmr1Enabled = false;
+        this.PointerMoving = false;
         this.ReleaseTmr.Stop();
         this.ReleaseTmr.Enabled = false;
         this.ReleaseTmr.Dispose();
@@ -298,7 +298,7 @@ public partial class MousePlgn : IVectir
             this.PntrStepSize = 2;
             this.PntrTmrInterval = 60;
             this.PntrTmrReload = 60;
-            this.Tmr1Enabled = true;
+            this.PointerMoving = true;
             this.PntrHeldTime = 0;
             this.PointerTmr = new System.Windows.Forms.Timer();
             this.PointerTmr.Interval = this.PntrTmrInterval;
