@@ -168,12 +168,12 @@ public partial class MousePlgn : IVectir
         byte result = (0);
 
         MousePlugin.MouseDialog dlg = new MousePlugin.MouseDialog();
-        DialogResult iResult = dlg.ShowDialog();
-        if (iResult == DialogResult.OK)
+        DialogResult dlgResult = dlg.ShowDialog();
+        if (dlgResult == DialogResult.OK)
         {
             result = 0x6D;
         }
-        else if (iResult == DialogResult.Cancel)
+        else if (dlgResult == DialogResult.Cancel)
         {
             result = 0x6F;
         }
