@@ -23,7 +23,7 @@ namespace MousePlugin
 		private System.Windows.Forms.GroupBox grpBxButtons;
 		private System.Windows.Forms.TabPage tabAbout;
 		private System.Windows.Forms.GroupBox grpBxCursor;
-		private System.Windows.Forms.TrackBar trackBar1;
+		private System.Windows.Forms.TrackBar trackBarAccel;
 		private System.Windows.Forms.GroupBox grpBxPluginDetails;
 		private System.Windows.Forms.Label lblDeveloper;
 		private System.Windows.Forms.Label lblVersion;
@@ -73,7 +73,7 @@ namespace MousePlugin
                 String value = regKey.GetValue("CursorAcceleration").ToString();
                 // The stored value must parse as an integer from 0 to 100, the track bar range.
                 // Any other value throws here, while the dialog is being built.
-                this.trackBar1.Value = Int32.Parse(value);
+                this.trackBarAccel.Value = Int32.Parse(value);
             }
             EnableDelay = 500;
             this.ChangeMade = false;
@@ -131,7 +131,7 @@ namespace MousePlugin
             this.tabControlCommands = new System.Windows.Forms.TabControl();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.grpBxCursor = new System.Windows.Forms.GroupBox();
-            this.trackBar1 = new System.Windows.Forms.TrackBar();
+            this.trackBarAccel = new System.Windows.Forms.TrackBar();
             this.grpBxButtons = new System.Windows.Forms.GroupBox();
             this.tabAbout = new System.Windows.Forms.TabPage();
             this.grpBxPluginDetails = new System.Windows.Forms.GroupBox();
@@ -143,7 +143,7 @@ namespace MousePlugin
             this.tabControlCommands.SuspendLayout();
             this.tabPage1.SuspendLayout();
             this.grpBxCursor.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBar1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarAccel)).BeginInit();
             this.grpBxButtons.SuspendLayout();
             this.tabAbout.SuspendLayout();
             this.grpBxPluginDetails.SuspendLayout();
@@ -333,7 +333,7 @@ namespace MousePlugin
             this.grpBxCursor.Controls.Add(this.label3);
             this.grpBxCursor.Controls.Add(this.label1);
             this.grpBxCursor.Controls.Add(this.btnMouseUp);
-            this.grpBxCursor.Controls.Add(this.trackBar1);
+            this.grpBxCursor.Controls.Add(this.trackBarAccel);
             this.grpBxCursor.Controls.Add(this.bntMouseDown);
             this.grpBxCursor.Controls.Add(this.btnMouseLeft);
             this.grpBxCursor.Location = new System.Drawing.Point(8, 105);
@@ -343,15 +343,15 @@ namespace MousePlugin
             this.grpBxCursor.TabStop = false;
             this.grpBxCursor.Text = "Cursor";
             // 
-            // trackBar1
+            // trackBarAccel
             // 
-            this.trackBar1.Location = new System.Drawing.Point(78, 61);
-            this.trackBar1.Maximum = 100;
-            this.trackBar1.Name = "trackBar1";
-            this.trackBar1.Size = new System.Drawing.Size(176, 45);
-            this.trackBar1.TabIndex = 20;
-            this.trackBar1.TickFrequency = 5;
-            this.trackBar1.Scroll += new System.EventHandler(this.trackBar1_Scroll);
+            this.trackBarAccel.Location = new System.Drawing.Point(78, 61);
+            this.trackBarAccel.Maximum = 100;
+            this.trackBarAccel.Name = "trackBarAccel";
+            this.trackBarAccel.Size = new System.Drawing.Size(176, 45);
+            this.trackBarAccel.TabIndex = 20;
+            this.trackBarAccel.TickFrequency = 5;
+            this.trackBarAccel.Scroll += new System.EventHandler(this.trackBarAccel_Scroll);
             // 
             // grpBxButtons
             // 
@@ -453,7 +453,7 @@ namespace MousePlugin
             this.tabPage1.ResumeLayout(false);
             this.grpBxCursor.ResumeLayout(false);
             this.grpBxCursor.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.trackBar1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.trackBarAccel)).EndInit();
             this.grpBxButtons.ResumeLayout(false);
             this.tabAbout.ResumeLayout(false);
             this.grpBxPluginDetails.ResumeLayout(false);
@@ -468,7 +468,7 @@ namespace MousePlugin
             // OK saves the track bar value again even if Apply already saved it. The value is
             // stored as an integer, and the pointer timer reads it back with ToString and
             // Int32.Parse.
-            regKey.SetValue("CursorAcceleration", trackBar1.Value);
+            regKey.SetValue("CursorAcceleration", trackBarAccel.Value);
 
 			this.DialogResult = DialogResult.OK;
 			this.Close();
@@ -477,13 +477,13 @@ namespace MousePlugin
 		private void btnApply_Click(object sender, System.EventArgs e)
 		{
 			regKey.SetValue("CursorAcceleration"
-				, trackBar1.Value );
+				, trackBarAccel.Value );
 			// Apply stays disabled until the track bar is scrolled again, so a second Apply only
 			// happens after another change.
 			this.btnApply.Enabled = false;
 		}
 
-		private void trackBar1_Scroll(object sender, System.EventArgs e)
+		private void trackBarAccel_Scroll(object sender, System.EventArgs e)
 		{
 			// Only scrolling enables Apply. Changing Value in code, as the constructor does,
 			// raises no Scroll event and leaves Apply disabled.
