@@ -151,7 +151,7 @@ public class SoundPlgn:IVectir
 	{
 		// Stays 0 if the dialog returns anything other than OK or Cancel. Closing from the title
 		// bar yields Cancel.
-		int ErrorRet=0;
+		int ResultCode=0;
 		 DialogResult result;
 		//Create plugin's dialog
 		SoundDialog SoundDlg = new SoundDialog();
@@ -160,19 +160,19 @@ public class SoundPlgn:IVectir
 		if(result == DialogResult.OK)
 		{
 			//If ok button was pressed send change made command back to host (Vectir)
-			ErrorRet = 109;
+			ResultCode = 109;
 		}
 		else if(result == DialogResult.Cancel)
 		{
 			//If cancel button was pressed send no change made command back to host (Vectir)
-			ErrorRet = 111;
+			ResultCode = 111;
 		}
 		//Return the selection to Vectir
-		Module1.SendMessageA(SoundDlg.hwndVectir,1024,(uint)ErrorRet,0);
+		Module1.SendMessageA(SoundDlg.hwndVectir,1024,(uint)ResultCode,0);
 		SoundDlg.Dispose();
 		// The caller gets the same code that was sent to the host window: 109 means confirmed, 111
 		// means cancelled.
-		return ErrorRet;
+		return ResultCode;
 	}
 	//Send data to the plugin
 	public virtual int SendData(byte[] DataBuffer, int DataSize)
