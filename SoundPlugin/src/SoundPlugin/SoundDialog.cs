@@ -64,10 +64,10 @@ namespace SoundPlugin
 			//Setup Flag
 			ChangeMade = false;
 			//Setup About Window Version
-			System.Version assemblyPara=System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+			System.Version assemblyVersion=System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 			// Replaces the designer placeholder "x.x" with this assembly's version, so the About
 			// page follows the build.
-			lblVersion.Text = assemblyPara.ToString();
+			lblVersion.Text = assemblyVersion.ToString();
 		}
 
 		/// <summary>
