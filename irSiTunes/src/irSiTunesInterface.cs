@@ -124,7 +124,7 @@ namespace irSiTunes
         //Show plugin's dialog with the library's playlist names
         unsafe public virtual int ShowPluginDialog()
         {
-            int ErrorRet = 0;
+            int ResultCode = 0;
             ArrayList Names = new ArrayList();
             IITPlaylistCollection Playlists = new iTunesApp().LibrarySource.Playlists;
             for (int i = 1; i <= Playlists.Count; i++)
@@ -135,15 +135,15 @@ namespace irSiTunes
             DialogResult result = iTunesDlg.ShowDialog();
             if (result == DialogResult.OK)
             {
-                ErrorRet = 109;
+                ResultCode = 109;
             }
             else if (result == DialogResult.Cancel)
             {
-                ErrorRet = 111;
+                ResultCode = 111;
             }
-            Module1.SendMessageA(iTunesDlg.hwndVectir, 1024, (uint)ErrorRet, 0);
+            Module1.SendMessageA(iTunesDlg.hwndVectir, 1024, (uint)ResultCode, 0);
             iTunesDlg.Dispose();
-            return ErrorRet;
+            return ResultCode;
         }
 
         public virtual int SendData(byte [] DataBuffer, int DataSize)
